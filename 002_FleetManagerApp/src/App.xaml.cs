@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace FleetManagerApp
+{
+	public partial class App : Xamarin.Forms.Application
+	{
+	}
+}
