@@ -8,15 +8,11 @@ using FleetManagerApp.DTCOSmartLinkLib;
 using FleetManagerApp.EventsArgs;
 using System.Collections.ObjectModel;
 using Java.Util;
-using FleetManagerApp.Methods;
 using System.Threading.Tasks;
 using System.IO;
 using System.Linq;
 using FleetManagerApp.Enums;
-using FleetManagerApp.DTCOSmartLinkLib.Commands.Downloaded;
-using FleetManagerApp.Methods.Methods;
 using FleetManagerApp.DTCOSmartLinkLib.Commands.Upgrade;
-using FleetManagerApp.TDT;
 
 using FleetManagerApp.BTInterfaces;
 

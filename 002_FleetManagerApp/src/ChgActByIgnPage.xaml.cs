@@ -9,7 +9,6 @@ using FleetManagerApp.DTCOSmartLinkLib.Commands;
 using FleetManagerApp.DTCOSmartLinkLib.Enums;
 using FleetManagerApp.DTCOSmartLinkLib.DataType;
 using FleetManagerApp.ViewModels;
-using FleetManagerApp.UI.MasterPages;
 using FleetManagerApp.Extensions;
 using FleetManagerApp.Localization;
 

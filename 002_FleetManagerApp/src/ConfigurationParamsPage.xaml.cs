@@ -2,7 +2,6 @@ using FleetManagerApp.BTInterfaces;
 using FleetManagerApp.Localization;
 using FleetManagerApp.Models;
 using FleetManagerApp.Tool;
-using FleetManagerApp.UOW;
 using System;
 using System.Collections.Generic;
 using Xamarin.Forms;

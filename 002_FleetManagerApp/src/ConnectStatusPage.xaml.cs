@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using Xamarin.Forms;
-using FleetManagerApp.Templates;
 using FleetManagerApp.Localization;
 using Xamarin.Forms.Xaml;
 using FleetManagerApp.BTInterfaces;

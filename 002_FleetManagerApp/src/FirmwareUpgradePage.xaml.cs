@@ -1,6 +1,4 @@
 using FleetManagerApp.Localization;
-using FleetManagerApp.Models.Messages;
-using FleetManagerApp.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using FleetManagerApp.Models;
-using FleetManagerApp.Resources;
 using FleetManagerApp.Interfaces;
 using FleetManagerApp.Localization;
 using FleetManagerApp.Extensions;
@@ -13,7 +12,6 @@ using FleetManagerApp.Tool;
 using FleetManagerApp.DTCOSmartLinkLib;
 using FleetManagerApp.DTCOSmartLinkLib.Enums;
 using FleetManagerApp.DTCOSmartLinkLib.Commands;
-using FleetManagerApp.DTCOSmartLinkLib.Responses;
 
 namespace FleetManagerApp
 {

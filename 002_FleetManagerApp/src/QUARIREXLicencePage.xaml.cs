@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using FleetManagerApp.DTCOSmartLinkLib;
 using FleetManagerApp.DTCOSmartLinkLib.Commands;
 using FleetManagerApp.Tool;
-using FleetManagerApp.TouchTachograph;
 using FleetManagerApp.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

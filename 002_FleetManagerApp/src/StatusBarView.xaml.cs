@@ -8,7 +8,6 @@ namespace FleetManagerApp
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 
-    [XamlFilePath("StatusBarView.xaml")]
     public partial class StatusBarView : ContentView
     {
         private IBTManager _btManager;

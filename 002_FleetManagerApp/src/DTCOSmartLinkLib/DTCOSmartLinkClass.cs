@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using FleetManagerApp.Extensions;
-using FleetManagerApp.Interfaces.MessageBox;
 using FleetManagerApp.Enums;
 using Xamarin.Forms;
 using Newtonsoft.Json;
@@ -71,9 +70,9 @@ namespace FleetManagerApp.DTCOSmartLinkLib
                 throw new ArgumentException("Message is too short.", nameof(message));
             }
 
-            // The declared length is the sum of bytes 3 and 4, not a 16-bit value; for example,
-            // 0x01 and 0x02 declare 3 data bytes, so at least 9 bytes are needed.
-            if (message.Length < message[3] + message[4] + 6)
+            // The declared length is the 16-bit big-endian value of bytes 3 and 4; for example,
+            // 0x01 and 0x02 declare 258 data bytes, so at least 264 bytes are needed.
+            if (message.Length < (message[3] << 8) + message[4] + 6)
             {
                 throw new ArgumentException("Message is shorter than its declared data length.", nameof(message));
             }
@@ -89,7 +88,7 @@ namespace FleetManagerApp.DTCOSmartLinkLib
             // Byte 2 is kept in Packet only, with no property of its own.
             Packet.Add(message[2]);
 
-            DataLength = message[3] + message[4];
+            DataLength = (message[3] << 8) + message[4];
             Packet.Add(message[3]);
             Packet.Add(message[4]);
 
@@ -188,11 +187,11 @@ namespace FleetManagerApp.DTCOSmartLinkLib
 
             switch (smartLinkMessage.SmartLinkInterface)
             {
-                case SmartLinkInterfaceEnum.Running:
-                case SmartLinkInterfaceEnum.Open:
-                case SmartLinkInterfaceEnum.Connected:
-                case SmartLinkInterfaceEnum.Close:
-                case SmartLinkInterfaceEnum.Data:
+                case SmartLinkInterfaceEnum.KLINE:
+                case SmartLinkInterfaceEnum.DOWNLOAD:
+                case SmartLinkInterfaceEnum.CONFIGURATION:
+                case SmartLinkInterfaceEnum.UPGRADE:
+                case SmartLinkInterfaceEnum.SESSION_HANDLING:
                     SetData(smartLinkMessage);
                     break;
                 case SmartLinkInterfaceEnum.ERROR:
@@ -230,11 +229,11 @@ namespace FleetManagerApp.DTCOSmartLinkLib
         public SmartLinkOperationResult SetError(SmartLinkMessage smartLinkMessage)
         {
             IsOk = false;
-            // The error code is the first data byte (packet index 6); with no data it stays at its
+            // The error code is the first data byte (packet index 5); with no data it stays at its
             // default.
             if (smartLinkMessage.Packet.Count > 6)
             {
-                SmartlinkErrorCode = (SmartLinkErrorCodeEnum)smartLinkMessage.Packet[6];
+                SmartlinkErrorCode = (SmartLinkErrorCodeEnum)smartLinkMessage.Packet[5];
             }
             this.Message = SmartlinkErrorCode.GetDescription();
 
@@ -271,12 +270,12 @@ namespace FleetManagerApp.DTCOSmartLinkLib
         {
 
             StringBuilder strBld = new StringBuilder();
-            if (SmartlinkErrorCode != SmartLinkErrorCodeEnum.NONE)
+            if (SmartlinkErrorCode != SmartLinkErrorCodeEnum.NO_ERROR)
             {
                 strBld.Append($"SMARTLINK ERROR: {SmartlinkErrorCode.GetDescription()}; MESSAGE: {Message}");
             }
 
-            if ( BTErrorCode != BluetoothConnectionErrorEnum.NONE )
+            if ( BTErrorCode != BluetoothConnectionErrorEnum.NO_ERROR )
             {
                 strBld.Append($"BLUETOOTH CONNECTION ERROR: {BTErrorCode.GetDescription()};");
             }

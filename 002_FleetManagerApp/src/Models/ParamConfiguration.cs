@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using FleetManagerApp.Infrastructure;
-using FleetManagerApp.Helpers;
 namespace FleetManagerApp.Models
 {
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Xamarin.Forms;
 using FleetManagerApp.DTCOSmartLinkLib.Enums;
-using FleetManagerApp.Resources;
 using FleetManagerApp.Enums;
 
 namespace FleetManagerApp.Models

@@ -1,7 +1,6 @@
 using System;
 using FleetManagerApp.DTCOSmartLinkLib.Enums;
 using FleetManagerApp.Enums;
-using FleetManagerApp.Resources;
 
 namespace FleetManagerApp.Models
 {

@@ -1,0 +1,12 @@
+using FleetManagerApp.DTCOSmartLinkLib.Enums;
+
+namespace FleetManagerApp.Models
+{
+    /// <summary>
+    /// A registering member state.
+    /// </summary>
+    public class MemberStateModel : SelectableModel
+    {
+        public MemberStateCodeEnum StateCode { get; set; }
+    }
+}

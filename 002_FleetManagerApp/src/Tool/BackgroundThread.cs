@@ -1,0 +1,57 @@
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace FleetManagerApp.Tool
+{
+    /// <summary>
+    /// A loop on a background task that Run starts once and Stop cancels.
+    /// </summary>
+    public abstract class BackgroundThread
+    {
+        #region Variables
+
+        private readonly object _lock = new object();
+
+        private CancellationTokenSource _cancellation;
+
+        #endregion
+
+        #region Methods
+
+        /// <summary>
+        /// Starts the loop; does nothing while it runs already.
+        /// </summary>
+        public void Run()
+        {
+            lock (_lock)
+            {
+                if (_cancellation != null)
+                {
+                    return;
+                }
+                _cancellation = new CancellationTokenSource();
+                var token = _cancellation.Token;
+                Task.Run(() => Work(token));
+            }
+        }
+
+        /// <summary>
+        /// Ends the loop.
+        /// </summary>
+        public void Stop()
+        {
+            lock (_lock)
+            {
+                _cancellation?.Cancel();
+                _cancellation = null;
+            }
+        }
+
+        /// <summary>
+        /// The loop; it returns once the token is cancelled.
+        /// </summary>
+        protected abstract Task Work(CancellationToken token);
+
+        #endregion
+    }
+}
