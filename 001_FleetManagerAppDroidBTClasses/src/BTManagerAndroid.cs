@@ -15,7 +15,9 @@ using FleetManagerApp.Enums;
 using FleetManagerApp.DTCOSmartLinkLib.Commands.Upgrade;
 
 using FleetManagerApp.BTInterfaces;
+using FleetManagerApp.Droid.BTClasses;
 
+[assembly: Xamarin.Forms.Dependency(typeof(BTManagerAndroid))]
 namespace FleetManagerApp.Droid.BTClasses
 {
     [BroadcastReceiver(Enabled = true)]
@@ -137,7 +139,7 @@ namespace FleetManagerApp.Droid.BTClasses
         {
             if (!IsEnable)
             {
-                return new SmartLinkOperationResult().SetError(BluetoothConnectionErrorEnum.BluetoothNotEnabled);
+                return new SmartLinkOperationResult().SetError(BluetoothConnectionErrorEnum.BLUETOOTH_NOT_ENABLE);
             }
 
             // Discovery is cancelled before connecting because an ongoing scan competes with the
@@ -156,7 +158,7 @@ namespace FleetManagerApp.Droid.BTClasses
                 catch (Exception ex)
                 {
                     _log.Error(string.Format("Connect To Remote Device: {0}",ex.Message));
-                    return new SmartLinkOperationResult().SetError(BluetoothConnectionErrorEnum.ConnectToRemoteDeviceFailed);
+                    return new SmartLinkOperationResult().SetError(BluetoothConnectionErrorEnum.BLUETOOTH_CONNECTION_FAILED);
                 }
             }
 
@@ -169,7 +171,7 @@ namespace FleetManagerApp.Droid.BTClasses
         {
             if (!IsEnable)
             {
-                return new SmartLinkOperationResult().SetError(BluetoothConnectionErrorEnum.BluetoothNotEnabled);
+                return new SmartLinkOperationResult().SetError(BluetoothConnectionErrorEnum.BLUETOOTH_NOT_ENABLE);
             }
 
             try
@@ -197,7 +199,7 @@ namespace FleetManagerApp.Droid.BTClasses
         {
             if (!IsEnable)
             {
-                return new SmartLinkOperationResult().SetError(BluetoothConnectionErrorEnum.BluetoothNotEnabled);
+                return new SmartLinkOperationResult().SetError(BluetoothConnectionErrorEnum.BLUETOOTH_NOT_ENABLE);
             }
 
             int downloadedLength = 0;
@@ -227,9 +229,9 @@ namespace FleetManagerApp.Droid.BTClasses
                             // least 5 bytes have arrived.
                             if (downloadedLength >= 5)
                             {
-                                // The length is the sum of header bytes 3 and 4, not a 16-bit
-                                // value. For example, 0x02 and 0x10 give 18.
-                                dataLength = currBuffer[3] + currBuffer[4];
+                                // The length is the 16-bit big-endian value of header bytes 3
+                                // and 4. For example, 0x00 and 0x12 give 18.
+                                dataLength = (currBuffer[3] << 8) + currBuffer[4];
 
                                 // A frame counts as complete once it holds dataLength plus 6
                                 // bytes. With dataLength 18, that is at least 24 bytes. Any extra
