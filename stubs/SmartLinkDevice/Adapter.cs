@@ -1,0 +1,263 @@
+// Stand-in for the SmartLink adapter and the DTCO behind it (DESIGN.md, "The SmartLink
+// protocol"): login and session token, adapter data, DTCO parameters from parameters.txt.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+
+namespace SmartLinkDevice
+{
+    public class Adapter
+    {
+        private const byte KLINE = 0x00;
+        private const byte CONFIGURATION = 0x02;
+        private const byte SESSION_HANDLING = 0x04;
+        private const byte ERROR = 0x05;
+        private const byte INVALID_PIN = 0xF3;
+        private const byte INVALID_TOKEN_ID = 0xFA;
+        private const byte REQUEST_OUT_OF_RANGE = 0x31;
+        private const byte INVALID_KEY = 0x35;
+        private const int ENTER_LICENCE = 0xFD4F;
+
+        private readonly string _pin;
+        private readonly TcpListener _listener;
+        private readonly Dictionary<int, byte[]> _parameters = new Dictionary<int, byte[]>();
+        private readonly List<byte[]> _received = new List<byte[]>();
+        private readonly List<TcpClient> _clients = new List<TcpClient>();
+        private byte _token;
+        private byte _lastToken;
+
+        public Adapter(string pin, int port = 0)
+        {
+            _pin = pin;
+            _listener = new TcpListener(IPAddress.Loopback, port);
+            string file = Path.Combine(AppContext.BaseDirectory, "parameters.txt");
+            foreach (var line in File.ReadAllLines(file).Where(l => l.Length > 0 && l[0] != '#'))
+            {
+                var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                var value = words.Skip(1).TakeWhile(w => w.Length == 2 && byte.TryParse(w, NumberStyles.HexNumber, null, out _));
+                _parameters[int.Parse(words[0], NumberStyles.HexNumber)] = value.Select(w => byte.Parse(w, NumberStyles.HexNumber)).ToArray();
+            }
+        }
+
+        public string SerialNumber { get; set; } = "SL4711-0001";
+
+        /// <summary>
+        /// Adapter firmware version, as ASCII digit pairs: "010203" is 1.2.3.
+        /// </summary>
+        public string FirmwareVersion { get; set; } = "010203";
+
+        public int Port
+        {
+            get
+            {
+                return ((IPEndPoint)_listener.LocalEndpoint).Port;
+            }
+        }
+
+        /// <summary>
+        /// Every frame received, in order.
+        /// </summary>
+        public byte[][] Received
+        {
+            get
+            {
+                lock (_received)
+                {
+                    return _received.ToArray();
+                }
+            }
+        }
+
+        public byte[] this[int id]
+        {
+            get
+            {
+                lock (_parameters)
+                {
+                    return _parameters[id];
+                }
+            }
+            set
+            {
+                lock (_parameters)
+                {
+                    _parameters[id] = value;
+                }
+            }
+        }
+
+        public void Start()
+        {
+            _listener.Start();
+            new Thread(Accept) { IsBackground = true }.Start();
+        }
+
+        public void Stop()
+        {
+            _listener.Stop();
+            Drop();
+        }
+
+        /// <summary>
+        /// Drops every link, as an adapter that loses power would.
+        /// </summary>
+        public void Drop()
+        {
+            lock (_clients)
+            {
+                _clients.ForEach(c => c.Close());
+                _clients.Clear();
+            }
+        }
+
+        private void Accept()
+        {
+            while (true)
+            {
+                TcpClient client;
+                try
+                {
+                    client = _listener.AcceptTcpClient();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                lock (_clients)
+                {
+                    _clients.Add(client);
+                }
+                new Thread(() => Serve(client)) { IsBackground = true }.Start();
+            }
+        }
+
+        private void Serve(TcpClient client)
+        {
+            using (client)
+            {
+                var stream = client.GetStream();
+                try
+                {
+                    while (true)
+                    {
+                        var header = ReadExactly(stream, 5);
+                        var rest = ReadExactly(stream, (header[3] << 8) + header[4] + 1);
+                        var frame = header.Concat(rest).ToArray();
+                        lock (_received)
+                        {
+                            _received.Add(frame);
+                        }
+                        var reply = Answer(frame[0], frame[1], rest.Take(rest.Length - 1).ToArray());
+                        if (reply != null)
+                        {
+                            stream.Write(reply, 0, reply.Length);
+                        }
+                    }
+                }
+                catch (Exception ex) when (ex is IOException || ex is ObjectDisposedException)
+                {
+                }
+            }
+        }
+
+        private static byte[] ReadExactly(Stream stream, int count)
+        {
+            var buffer = new byte[count];
+            int read = 0;
+            while (read < count)
+            {
+                int n = stream.Read(buffer, read, count - read);
+                if (n == 0)
+                {
+                    throw new IOException("link closed");
+                }
+                read += n;
+            }
+            return buffer;
+        }
+
+        private static byte[] Frame(byte iface, byte token, byte[] data)
+        {
+            var frame = new List<byte> { iface, token, 0xFF, (byte)(data.Length >> 8), (byte)data.Length };
+            frame.AddRange(data);
+            frame.Add(frame.Aggregate((byte)0, (x, b) => (byte)(x ^ b)));
+            return frame.ToArray();
+        }
+
+        private byte[] Answer(byte iface, byte token, byte[] data)
+        {
+            if (iface == SESSION_HANDLING)
+            {
+                if (data.Length == 7 && data[0] == 0x00)
+                {
+                    if (Encoding.ASCII.GetString(data, 1, 6) != _pin)
+                    {
+                        return Frame(ERROR, 0, new[] { INVALID_PIN });
+                    }
+                    _lastToken = (byte)(_lastToken % 250 + 1);
+                    _token = _lastToken;
+                    return Frame(SESSION_HANDLING, _token, new byte[] { 0x00 });
+                }
+                _token = 0;
+                return Frame(SESSION_HANDLING, 0, new[] { data[0] });
+            }
+            if (_token == 0 || token != _token)
+            {
+                return Frame(ERROR, token, new[] { INVALID_TOKEN_ID });
+            }
+            if (iface == CONFIGURATION)
+            {
+                string value = data[0] == 0x00 ? SerialNumber : FirmwareVersion;
+                return Frame(CONFIGURATION, _token, new[] { data[0] }.Concat(Encoding.ASCII.GetBytes(value)).ToArray());
+            }
+            return Frame(iface, _token, Dtco(data));
+        }
+
+        /// <summary>
+        /// The DTCO's answer to a diagnostic request.
+        /// </summary>
+        protected virtual byte[] Dtco(byte[] data)
+        {
+            byte sid = data[0];
+            if (sid == 0x10)
+            {
+                return new byte[] { 0x50, data[1] };
+            }
+            if (sid == 0x31)
+            {
+                return new byte[] { 0x71 }.Concat(data.Skip(1)).ToArray();
+            }
+            if ((sid != 0x22 && sid != 0x2E) || data.Length < 3)
+            {
+                return new byte[] { 0x7F, sid, REQUEST_OUT_OF_RANGE };
+            }
+            int id = (data[1] << 8) + data[2];
+            var head = new byte[] { (byte)(sid + 0x40), data[1], data[2] };
+            lock (_parameters)
+            {
+                if (sid == 0x2E && id == ENTER_LICENCE)
+                {
+                    // No licence code is ever accepted.
+                    return new byte[] { 0x7F, sid, INVALID_KEY };
+                }
+                if (sid == 0x2E)
+                {
+                    _parameters[id] = data.Skip(3).ToArray();
+                    return head;
+                }
+                byte[] value;
+                if (!_parameters.TryGetValue(id, out value))
+                {
+                    return new byte[] { 0x7F, sid, REQUEST_OUT_OF_RANGE };
+                }
+                return head.Concat(value).ToArray();
+            }
+        }
+    }
+}
