@@ -4,7 +4,6 @@ using FleetManagerApp.BTInterfaces;
 using FleetManagerApp.Data;
 using FleetManagerApp.Tool;
 using FleetManagerApp.ViewModels;
-using SmartLinkDevice;
 using Xamarin.Forms;
 using Xunit;
 
@@ -13,24 +12,9 @@ namespace FleetManagerApp.Tests
     /// <summary>
     /// The connection to the adapter stand-in: J5 J6 J7 J9 J10 J11.
     /// </summary>
-    public sealed class ConnectionTests : IDisposable
+    public sealed class ConnectionTests : AdapterTests
     {
         private static readonly byte[] CloseSession = { 0x04, 0, 0xFF, 0x00, 0x01, 0x01 };
-
-        private readonly Adapter _adapter = new Adapter("123456");
-
-        public ConnectionTests()
-        {
-            _adapter.Start();
-            Environment.SetEnvironmentVariable("ANDROID_BT_ENABLED", null);
-            Environment.SetEnvironmentVariable("ANDROID_BT_BONDED", "SmartLink 4711=127.0.0.1:" + _adapter.Port);
-            Java.Util.Locale.Default = new Java.Util.Locale("en_US");
-        }
-
-        public void Dispose()
-        {
-            _adapter.Stop();
-        }
 
         internal static SideMenuViewModel SideMenu
         {

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using SmartLinkDevice;
 using Xamarin.Forms;
 using Xunit;
 
@@ -9,23 +8,8 @@ namespace FleetManagerApp.Tests
     /// <summary>
     /// The DTCO parameter pages, opened from the configuration menu while connected.
     /// </summary>
-    public sealed class ParameterPageTests : IDisposable
+    public sealed class ParameterPageTests : AdapterTests
     {
-        private readonly Adapter _adapter = new Adapter("123456");
-
-        public ParameterPageTests()
-        {
-            _adapter.Start();
-            Environment.SetEnvironmentVariable("ANDROID_BT_ENABLED", null);
-            Environment.SetEnvironmentVariable("ANDROID_BT_BONDED", "SmartLink 4711=127.0.0.1:" + _adapter.Port);
-            Java.Util.Locale.Default = new Java.Util.Locale("en_US");
-        }
-
-        public void Dispose()
-        {
-            _adapter.Stop();
-        }
-
         [Fact]
         public void J15_CompanyLocalTimeStepsAndSaves()
         {
