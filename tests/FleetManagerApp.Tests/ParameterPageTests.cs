@@ -1,5 +1,8 @@
 using System;
 using System.Linq;
+using System.Text;
+using FleetManagerApp.DTCOSmartLinkLib.Enums;
+using FleetManagerApp.Models;
 using Xamarin.Forms;
 using Xunit;
 
@@ -10,16 +13,114 @@ namespace FleetManagerApp.Tests
     /// </summary>
     public sealed class ParameterPageTests : AdapterTests
     {
+        /// <summary>
+        /// Connects, opens the section of the configuration menu and taps its item.
+        /// </summary>
+        private static T Open<T>(AppHarness app, string section, string list, int index) where T : Page
+        {
+            StartTests.Accept(app);
+            var config = ConnectionTests.Connect(app);
+            app.Run(() => AppHarness.Find<Button>(config, section).SendClicked());
+            app.Run(() => AppHarness.Find<ListView>(config, list).NotifyRowTapped(index, null));
+            return app.WaitForPage<T>();
+        }
+
+        private static void Tap(AppHarness app, Page page, string button)
+        {
+            app.Run(() => AppHarness.Find<Button>(page, button).SendClicked());
+        }
+
+        /// <summary>
+        /// Saves and waits for the page to close.
+        /// </summary>
+        private static void Save(AppHarness app, Page page)
+        {
+            Tap(app, page, "btnSave");
+            app.WaitForPage<ConfigurationParamsPage>();
+        }
+
+        private static void Type(AppHarness app, Page page, string entry, string text)
+        {
+            app.Run(() => AppHarness.Find<Entry>(page, entry).Text = text);
+        }
+
+        private static string Text(AppHarness app, Page page, string entry)
+        {
+            return app.Run(() => AppHarness.Find<Entry>(page, entry).Text);
+        }
+
+        /// <summary>
+        /// Types the text, saves and waits for the alert.
+        /// </summary>
+        private static void Refused(AppHarness app, Page page, string entry, string text, string alert)
+        {
+            Type(app, page, entry, text);
+            Tap(app, page, "btnSave");
+            app.WaitForLine("ALERT: " + alert);
+        }
+
+        private static void Toggle(AppHarness app, Page page, string name, bool on)
+        {
+            app.Run(() => AppHarness.Find<Switch>(page, name).IsToggled = on);
+        }
+
+        private static bool Toggled(AppHarness app, Page page, string name)
+        {
+            return app.Run(() => AppHarness.Find<Switch>(page, name).IsToggled);
+        }
+
+        [Fact]
+        public void J12_VehicleNetworkMessagesShowAndSave()
+        {
+            using (var app = new AppHarness())
+            {
+                var page = Open<VehicleCANMessagesCfgPage>(app, "btnConfig", "listConfig", 0);
+                var slots = Enumerable.Range(1, 8).Select(i => AppHarness.Find<Picker>(page, "ddlCAN" + i)).ToArray();
+                app.WaitFor(() => slots[7].SelectedIndex >= 0, "messages read");
+                Assert.Equal(new[] { "Tachograph (0x00FE6C)", "Driver's Identification (0x00FE6B)", "Vehicle Identification (0x00FEEC)", "Unknown" },
+                    app.Run(() => slots.Take(4).Select(s => (string)s.SelectedItem).ToArray()));
+                app.Run(() => slots[3].SelectedItem = "Fuel Economy (0x00FEF2)");
+                Save(app, page);
+                var store = _adapter[0xFD48];
+                Assert.Equal(new byte[] { 0x00, 0xFE, 0x6C, 0x00, 0x00, 0xFF, 0xFF, 0x00, 0x04, 0x01 }, store.Take(10).ToArray());
+                Assert.Equal(new byte[] { 0x00, 0xFE, 0xF2, 0x00, 0x00, 0xFF, 0xFF, 0x00, 0x04, 0x01 }, store.Skip(30).Take(10).ToArray());
+            }
+        }
+
+        [Fact]
+        public void J13_DrivingRestingTimeRulesShowAndSave()
+        {
+            using (var app = new AppHarness())
+            {
+                var page = Open<ISORePlusCfgPage>(app, "btnConfig", "listConfig", 1);
+                app.WaitFor(() => Toggled(app, page, "swchCalculation") && Toggled(app, page, "swchAvailability"), "rules read");
+                Toggle(app, page, "swchAvailability", false);
+                Save(app, page);
+                Assert.Equal(new byte[] { 0xF1 }, _adapter[0xFDA1]);
+            }
+        }
+
+        [Fact]
+        public void J14_ChangeActivityByIgnitionShowsAndSaves()
+        {
+            using (var app = new AppHarness())
+            {
+                var page = Open<ChgActByIgnPage>(app, "btnConfig", "listConfig", 2);
+                var slots = new[] { "ddlSlot1On", "ddlSlot2On", "ddlSlot1Off", "ddlSlot2Off" }.Select(n => AppHarness.Find<Picker>(page, n)).ToArray();
+                app.WaitFor(() => slots[1].SelectedIndex >= 0, "activities read");
+                Assert.Equal(new[] { "Break/rest", "Work", "Break/rest", "Availability" }, app.Run(() => slots.Select(s => (string)s.SelectedItem).ToArray()));
+                app.Run(() => slots[2].SelectedItem = "No activity");
+                Save(app, page);
+                Assert.Equal(new byte[] { 0x00, 0x02, 0xFA, 0x01 }, _adapter[0xFE17].Take(4).ToArray());
+            }
+        }
+
         [Fact]
         public void J15_CompanyLocalTimeStepsAndSaves()
         {
             using (var app = new AppHarness())
             {
-                StartTests.Accept(app);
-                var config = ConnectionTests.Connect(app);
-                app.Run(() => AppHarness.Find<Button>(config, "btnConfig").SendClicked());
-                app.Run(() => AppHarness.Find<ListView>(config, "listConfig").NotifyRowTapped(3, null));
-                var page = app.WaitForPage<CompanyLocalTimePage>();
+                var page = Open<CompanyLocalTimePage>(app, "btnConfig", "listConfig", 3);
                 var time = AppHarness.Find<Label>(page, "lblDateTime");
                 // The page shows the time now (UTC) with the DTCO's offset, +2:00.
                 Func<double, bool> shows = hours => !string.IsNullOrEmpty(time.Text) &&
@@ -39,9 +140,120 @@ namespace FleetManagerApp.Tests
                 }
                 Assert.True(app.Run(() => shows(-12)));
                 app.Run(() => plus.SendClicked());
-                app.Run(() => AppHarness.Find<Button>(page, "btnSave").SendClicked());
-                app.WaitForPage<ConfigurationParamsPage>();
+                Save(app, page);
                 Assert.Equal(new byte[] { 125 + 30, 125 - 12 }, _adapter[0xFD0E].Skip(6).ToArray());
+            }
+        }
+
+        [Fact]
+        public void J17_DriversHoursPrewarningChecksRangeAndSaves()
+        {
+            using (var app = new AppHarness())
+            {
+                var page = Open<DriversHourRulesPrewarningPage>(app, "btnWarnings", "listWarnings", 0);
+                app.WaitFor(() => Text(app, page, "txtDelay") == "15", "delay read");
+                Refused(app, page, "txtDelay", "61", "The entered value is out of range! 15 To 60");
+                Type(app, page, "txtDelay", "45");
+                Save(app, page);
+                Assert.Equal(new byte[] { 45 }, _adapter[0xF992]);
+            }
+        }
+
+        [Fact]
+        public void J18_PreOverspeedAlertChecksAndSaves()
+        {
+            using (var app = new AppHarness())
+            {
+                var page = Open<PreOverspeedAlertPage>(app, "btnWarnings", "listWarnings", 1);
+                app.WaitFor(() => Text(app, page, "txtSeconds") == "5" && Toggled(app, page, "swchAlert"), "alert read");
+                Refused(app, page, "txtSeconds", "", "The value shall consist from");
+                Refused(app, page, "txtSeconds", "61", "The entered value is out of range! 0 To 60");
+                Type(app, page, "txtSeconds", "20");
+                Save(app, page);
+                Assert.Equal(new byte[] { 20 }, _adapter[0xFE03]);
+            }
+        }
+
+        [Fact]
+        public void J19_MandatoryDriverCardDownloadChecksAndSavesBoth()
+        {
+            using (var app = new AppHarness())
+            {
+                var page = Open<MandatoryDriverCardDownloadPage>(app, "btnWarnings", "listWarnings", 2);
+                app.WaitFor(() => Text(app, page, "txtNextTime") == "30" && Text(app, page, "txtTimeBetween") == "7" && Toggled(app, page, "swchDownloadEnabled"), "values read");
+                Refused(app, page, "txtNextTime", "300", "The entered value is out of range! 0 To 249");
+                Type(app, page, "txtNextTime", "45");
+                // Switched off, the time between downloads is 0 and is written as 250.
+                Toggle(app, page, "swchDownloadEnabled", false);
+                Assert.Equal("0", Text(app, page, "txtTimeBetween"));
+                Save(app, page);
+                Assert.Contains(app.Lines, l => l.StartsWith("ALERT: The administrator of your fleet"));
+                Assert.Equal(new byte[] { 45 }, _adapter[0xFD36]);
+                Assert.Equal(new byte[] { 250 }, _adapter[0xFD3C]);
+            }
+        }
+
+        [Fact]
+        public void J20_ExpiryDatesPrewarningsCheckAndSave()
+        {
+            using (var app = new AppHarness())
+            {
+                var page = Open<WarnBeforeExpiryDatesPage>(app, "btnWarnings", "listWarnings", 3);
+                app.WaitFor(() => Text(app, page, "txtPeriodic") == "15", "warnings read");
+                Assert.Equal(new[] { "30", "30" }, new[] { Text(app, page, "txtDriver"), Text(app, page, "txtCompany") });
+                Assert.True(Toggled(app, page, "swchDriver") && Toggled(app, page, "swchCompany") && Toggled(app, page, "swchPeriodic"));
+                Refused(app, page, "txtPeriodic", "95", "The entered value is out of range! 0 To 92");
+                Toggle(app, page, "swchDriver", false);
+                Assert.False(app.Run(() => AppHarness.Find<Entry>(page, "txtDriver").IsEnabled));
+                Type(app, page, "txtCompany", "45");
+                Type(app, page, "txtPeriodic", "10");
+                Save(app, page);
+                var store = _adapter[0xFD31];
+                Assert.Equal(new byte[] { 250, 45, 10 }, new[] { store[1], store[3], store[4] });
+            }
+        }
+
+        [Fact]
+        public void J21_RegistrationNumberAndMemberStateSave()
+        {
+            using (var app = new AppHarness())
+            {
+                var page = Open<MemberStatePage>(app, "btnVRN", "listVRN", 0);
+                var states = (System.Collections.Generic.IList<MemberStateModel>)AppHarness.Find<ListView>(page, "listEnum").ItemsSource;
+                app.WaitFor(() => Text(app, page, "txtNumber") == "B-XY 123     " && states.Single(s => s.IsSelected).StateCode == MemberStateCodeEnum.D, "VRN and state read");
+                Refused(app, page, "txtNumber", "", "Maximum 14 characters");
+                Type(app, page, "txtNumber", "m-ab 42");
+                Assert.Equal("M-AB 42", Text(app, page, "txtNumber"));
+                int france = states.IndexOf(states.Single(s => s.StateCode == MemberStateCodeEnum.F));
+                app.Run(() => AppHarness.Find<ListView>(page, "listEnum").NotifyRowTapped(france, null));
+                Save(app, page);
+                Assert.Equal("M-AB 42", ConnectionTests.SideMenu.VRN);
+                Assert.Equal(new byte[] { 0x01 }.Concat(Encoding.ASCII.GetBytes("M-AB 42      ")), _adapter[0xF97E]);
+                app.WaitFor(() => Encoding.ASCII.GetString(_adapter[0xF97D]) == "F", "member state written", onMainLooper: false);
+            }
+        }
+
+        [Fact]
+        public void J22_LicenceCodeRefusedAndSwitchesWritten()
+        {
+            using (var app = new AppHarness())
+            {
+                var page = Open<QUARIREXLicencePage>(app, "btnLicense", "listLicense", 0);
+                app.WaitFor(() => Toggled(app, page, "swchShowCounter") && Toggled(app, page, "swchEnableDownload"), "switches read");
+                Refused(app, page, "txtLicence", "1234", "Licence range: '00000000'..'99999999'");
+                var menu = ConnectionTests.SideMenu;
+                _adapter[0xF930] = new byte[] { 0x00 };
+                app.WaitFor(() => !menu.IsCardInserted, "card out", onMainLooper: false);
+                Refused(app, page, "txtLicence", "12345678", "Security access denied, no more functionality available");
+                _adapter[0xF930] = new byte[] { 0x02 };
+                app.WaitFor(() => menu.IsCardInserted, "card in", onMainLooper: false);
+                Toggle(app, page, "swchShowCounter", false);
+                Toggle(app, page, "swchEnableDownload", false);
+                Tap(app, page, "btnSave");
+                app.WaitForLine("ALERT: ERROR: Invalid key");
+                Assert.Equal(new byte[] { 0xFF, 0xFF, 0xF5, 0xD1 }, _adapter[0xFD87]);
+                Assert.Equal(new byte[] { 0x00 }, _adapter[0xFD39]);
+                Assert.IsType<QUARIREXLicencePage>(app.Front);
             }
         }
     }
