@@ -22,7 +22,16 @@ namespace Android.Content
             Action = action;
         }
 
+        public const string ActionPick = "android.intent.action.PICK";
+
         public string Action { get; private set; }
+
+        public Android.Net.Uri Data { get; set; }
+
+        public Intent SetType(string type)
+        {
+            return this;
+        }
 
         public Intent AddFlags(ActivityFlags flags)
         {
@@ -114,9 +123,31 @@ namespace Android.App
         public bool Enabled { get; set; }
     }
 
+    public enum Result
+    {
+        Canceled = 0,
+        Ok = -1
+    }
+
     public class Activity : Context
     {
         public virtual void OnCreate(Bundle savedInstanceState)
+        {
+        }
+
+        /// <summary>
+        /// Prints the started activity and posts its result: the gallery returns the picture file
+        /// that ANDROID_GALLERY_PICK names, or is cancelled without it.
+        /// </summary>
+        public void StartActivityForResult(Intent intent, int requestCode)
+        {
+            AndroidHost.Print("START " + intent.Action);
+            string picked = intent.Action == Intent.ActionPick ? Environment.GetEnvironmentVariable("ANDROID_GALLERY_PICK") : null;
+            var data = picked == null ? null : new Intent(intent.Action) { Data = Android.Net.Uri.Parse(picked) };
+            new Handler(Looper.MainLooper).Post(() => OnActivityResult(requestCode, data == null ? Result.Canceled : Result.Ok, data));
+        }
+
+        protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
         }
     }

@@ -32,6 +32,19 @@ namespace Android.Net
     }
 
     /// <summary>
+    /// A file's address, as the gallery returns it.
+    /// </summary>
+    public sealed class Uri
+    {
+        public string Path { get; private set; }
+
+        public static Uri Parse(string uriString)
+        {
+            return new Uri { Path = uriString };
+        }
+    }
+
+    /// <summary>
     /// This machine counts as online.
     /// </summary>
     public class ConnectivityManager

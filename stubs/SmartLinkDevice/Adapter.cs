@@ -1,5 +1,6 @@
 // Stand-in for the SmartLink adapter and the DTCO behind it (DESIGN.md, "The SmartLink
-// protocol"): login and session token, adapter data, DTCO parameters from parameters.txt.
+// protocol"): login and session token, adapter data, DTCO parameters from parameters.txt, the
+// customer logo, the firmware upgrade.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -16,6 +17,7 @@ namespace SmartLinkDevice
     {
         private const byte KLINE = 0x00;
         private const byte CONFIGURATION = 0x02;
+        private const byte UPGRADE = 0x03;
         private const byte SESSION_HANDLING = 0x04;
         private const byte ERROR = 0x05;
         private const byte INVALID_PIN = 0xF3;
@@ -23,12 +25,15 @@ namespace SmartLinkDevice
         private const byte REQUEST_OUT_OF_RANGE = 0x31;
         private const byte INVALID_KEY = 0x35;
         private const int ENTER_LICENCE = 0xFD4F;
+        private const int LOGO_CUSTOMER = 0xFE19;
+        private const int LOGO_ROW_BYTES = 48;
 
         private readonly string _pin;
         private readonly TcpListener _listener;
         private readonly Dictionary<int, byte[]> _parameters = new Dictionary<int, byte[]>();
         private readonly List<byte[]> _received = new List<byte[]>();
         private readonly List<TcpClient> _clients = new List<TcpClient>();
+        private readonly List<byte> _upgrade = new List<byte>();
         private byte _token;
         private byte _lastToken;
 
@@ -51,6 +56,34 @@ namespace SmartLinkDevice
         /// Adapter firmware version, as ASCII digit pairs: "010203" is 1.2.3.
         /// </summary>
         public string FirmwareVersion { get; set; } = "010203";
+
+        /// <summary>
+        /// The customer logo's height in rows; it starts as a small frame, 64 dots wide and 8
+        /// rows high, in the middle of the line.
+        /// </summary>
+        public int LogoHeight { get; private set; } = 8;
+
+        /// <summary>
+        /// The customer logo's rows of 48 bytes, by row number.
+        /// </summary>
+        public Dictionary<int, byte[]> LogoRows { get; } = Enumerable.Range(0, 8).ToDictionary(r => r, r => StartLogoRow(r));
+
+        private static byte[] StartLogoRow(int row)
+        {
+            var bytes = new byte[LOGO_ROW_BYTES];
+            for (int i = 20; i < 28; i++)
+            {
+                bytes[i] = (byte)(row == 0 || row == 7 ? 0xFF : 0x00);
+            }
+            bytes[20] |= 0x80;
+            bytes[27] |= 0x01;
+            return bytes;
+        }
+
+        /// <summary>
+        /// The firmware image of the last upgrade, as the adapter received it.
+        /// </summary>
+        public byte[] UpgradeImage { get; private set; }
 
         public int Port
         {
@@ -216,7 +249,40 @@ namespace SmartLinkDevice
                 string value = data[0] == 0x00 ? SerialNumber : FirmwareVersion;
                 return Frame(CONFIGURATION, _token, new[] { data[0] }.Concat(Encoding.ASCII.GetBytes(value)).ToArray());
             }
+            if (iface == UPGRADE)
+            {
+                return Upgrade(data);
+            }
             return Frame(iface, _token, Dtco(data));
+        }
+
+        /// <summary>
+        /// The firmware upgrade: the start block (0x00) begins an image, data blocks (0x01, a
+        /// 2-byte counter) add to it, and the reset (0x02) keeps it, takes the version in its
+        /// header and drops the link, as a rebooting adapter would.
+        /// </summary>
+        private byte[] Upgrade(byte[] data)
+        {
+            if (data[0] == 0x00)
+            {
+                _upgrade.Clear();
+            }
+            else if (data[0] == 0x01)
+            {
+                _upgrade.AddRange(data.Skip(3));
+            }
+            else
+            {
+                UpgradeImage = _upgrade.ToArray();
+                if (UpgradeImage.Length >= 12)
+                {
+                    FirmwareVersion = BitConverter.ToUInt32(UpgradeImage, 8).ToString("D6");
+                }
+                _token = 0;
+                Drop();
+                return null;
+            }
+            return Frame(UPGRADE, _token, data.Take(3).ToArray());
         }
 
         /// <summary>
@@ -241,6 +307,10 @@ namespace SmartLinkDevice
             var head = new byte[] { (byte)(sid + 0x40), data[1], data[2] };
             lock (_parameters)
             {
+                if (id == LOGO_CUSTOMER)
+                {
+                    return Logo(sid, data, head);
+                }
                 if (sid == 0x2E && id == ENTER_LICENCE)
                 {
                     // No licence code is ever accepted.
@@ -258,6 +328,43 @@ namespace SmartLinkDevice
                 }
                 return head.Concat(value).ToArray();
             }
+        }
+
+        /// <summary>
+        /// The customer logo: selector 0x01 is the height, 0x02 a count of rows, each named by
+        /// 0x00 and its number and, on a write, followed by its 48 bytes.
+        /// </summary>
+        private byte[] Logo(byte sid, byte[] data, byte[] head)
+        {
+            bool write = sid == 0x2E;
+            var reply = new List<byte>(head);
+            if (data[3] == 0x01)
+            {
+                if (write)
+                {
+                    LogoHeight = (data[4] << 8) + data[5];
+                    return head;
+                }
+                reply.AddRange(new byte[] { 0x01, (byte)(LogoHeight >> 8), (byte)LogoHeight });
+                return reply.ToArray();
+            }
+            int count = data[4];
+            reply.AddRange(new byte[] { 0x02, (byte)count });
+            int step = write ? 2 + LOGO_ROW_BYTES : 2;
+            for (int i = 0; i < count; i++)
+            {
+                int row = data[6 + i * step];
+                if (write)
+                {
+                    LogoRows[row] = data.Skip(7 + i * step).Take(LOGO_ROW_BYTES).ToArray();
+                    continue;
+                }
+                byte[] bytes;
+                reply.AddRange(new byte[] { 0x00, (byte)row });
+                reply.AddRange(LogoRows.TryGetValue(row, out bytes) ? bytes : new byte[LOGO_ROW_BYTES]);
+            }
+            reply.Add(0x00);
+            return write ? head : reply.ToArray();
         }
     }
 }

@@ -1,8 +1,12 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using FleetManagerApp.DTCOSmartLinkLib.Enums;
 using FleetManagerApp.Models;
+using FleetManagerApp.Tool;
+using SkiaSharp;
 using Xamarin.Forms;
 using Xunit;
 
@@ -142,6 +146,125 @@ namespace FleetManagerApp.Tests
                 app.Run(() => plus.SendClicked());
                 Save(app, page);
                 Assert.Equal(new byte[] { 125 + 30, 125 - 12 }, _adapter[0xFD0E].Skip(6).ToArray());
+            }
+        }
+
+        /// <summary>
+        /// Writes a white PNG of the size into HOME, drawn on by draw, and has the gallery return it.
+        /// </summary>
+        private static void Pick(AppHarness app, int width, int height, Action<SKBitmap> draw)
+        {
+            string path = Path.Combine(app.Home, Guid.NewGuid() + ".png");
+            using (var bitmap = new SKBitmap(width, height))
+            {
+                bitmap.Erase(SKColors.White);
+                draw(bitmap);
+                using (var data = bitmap.Encode(SKEncodedImageFormat.Png, 100))
+                {
+                    File.WriteAllBytes(path, data.ToArray());
+                }
+            }
+            Environment.SetEnvironmentVariable("ANDROID_GALLERY_PICK", path);
+        }
+
+        /// <summary>
+        /// Selects the picture that the gallery returns and decodes what the page then shows.
+        /// </summary>
+        private static SKBitmap Select(AppHarness app, Page page)
+        {
+            var image = AppHarness.Find<Image>(page, "imgSpot");
+            var shown = app.Run(() => image.Source);
+            Tap(app, page, "btnSelectLogo");
+            app.WaitFor(() => image.Source != shown, "picture shown");
+            return Shown(app, page);
+        }
+
+        private static SKBitmap Shown(AppHarness app, Page page)
+        {
+            var source = (StreamImageSource)app.Run(() => AppHarness.Find<Image>(page, "imgSpot").Source);
+            using (var stream = source.Stream(CancellationToken.None).Result)
+            {
+                return SKBitmap.Decode(stream);
+            }
+        }
+
+        private static CustomerLogoPage OpenLogo(AppHarness app)
+        {
+            Environment.SetEnvironmentVariable("ANDROID_GALLERY_PICK", null);
+            var page = Open<CustomerLogoPage>(app, "btnConfig", "listConfig", 4);
+            app.WaitFor(() => AppHarness.Find<Button>(page, "btnUploadLogo").IsEnabled, "logo read");
+            return page;
+        }
+
+        [Fact]
+        public void J16_CustomerLogoShowsUploadsAndPrints()
+        {
+            using (var app = new AppHarness())
+            {
+                var page = OpenLogo(app);
+                // The stand-in's logo: a frame from dot 160 to dot 223, 8 rows high.
+                using (var shown = Shown(app, page))
+                {
+                    Assert.Equal(new[] { 384, 8 }, new[] { shown.Width, shown.Height });
+                    Assert.Equal(new[] { SKColors.Black, SKColors.Black, SKColors.White, SKColors.White },
+                        new[] { shown.GetPixel(160, 4), shown.GetPixel(223, 7), shown.GetPixel(161, 4), shown.GetPixel(159, 0) });
+                }
+                Pick(app, 16, 4, b =>
+                {
+                    b.SetPixel(0, 0, SKColors.Black);
+                    b.SetPixel(15, 3, SKColors.Black);
+                });
+                using (var picked = Select(app, page))
+                {
+                    Assert.Equal(new[] { 16, 4 }, new[] { picked.Width, picked.Height });
+                }
+                Tap(app, page, "btnUploadLogo");
+                app.WaitFor(() => AppHarness.Find<Button>(page, "btnUploadLogo").IsEnabled, "logo uploaded");
+                Assert.Equal(4, _adapter.LogoHeight);
+                // Each row is centred in the DTCO's 48 bytes: 23 bytes of space, then the picture's 2.
+                var rows = Enumerable.Range(0, 4).Select(r => new byte[48]).ToArray();
+                rows[0][23] = 0x80;
+                rows[3][24] = 0x01;
+                Assert.Equal(rows, Enumerable.Range(0, 4).Select(r => _adapter.LogoRows[r]).ToArray());
+
+                app.WaitFor(() => AppDataStorage.Get("Curr_Tachograph_Card_is_workshop") is true, "workshop card", onMainLooper: false);
+                Tap(app, page, "btnPrint");
+                app.WaitFor(() => _adapter.Received.Any(f => f.Length > 8 && f[5] == 0x31 && f[6] == 0x01 && f[7] == 0x01 && f[8] == 0x52), "print routine", onMainLooper: false);
+                _adapter[0xF930] = new byte[] { 0x00 };
+                app.WaitFor(() => AppDataStorage.Get("Curr_Tachograph_Card_is_workshop") is false, "card out", onMainLooper: false);
+                Tap(app, page, "btnPrint");
+                app.WaitFor(() => app.Lines.Any(l => l.StartsWith("ALERT: Maximum image size: recommended")), "print hint", onMainLooper: false);
+            }
+        }
+
+        [Fact]
+        public void J16_CustomerLogoRefusesMissingAndTooLargePictures()
+        {
+            using (var app = new AppHarness())
+            {
+                var page = OpenLogo(app);
+                Tap(app, page, "btnUploadLogo");
+                app.WaitForLine("ALERT: Image not found!");
+
+                const string tooLarge = "ALERT: Image too large! Max image size 128 KB";
+                Pick(app, 385, 10, b => b.SetPixel(0, 0, SKColors.Black));
+                Select(app, page).Dispose();
+                Tap(app, page, "btnUploadLogo");
+                app.WaitForLine(tooLarge);
+                // Within 384 x 344 pixels, but noise makes the file larger than 128 KB.
+                var random = new Random(1);
+                Pick(app, 300, 300, b =>
+                {
+                    for (int i = 0; i < 300 * 300; i++)
+                    {
+                        b.SetPixel(i % 300, i / 300, new SKColor((uint)random.Next() | 0xFF000000));
+                    }
+                });
+                Select(app, page).Dispose();
+                Tap(app, page, "btnUploadLogo");
+                app.WaitFor(() => app.Lines.Count(l => l == tooLarge) == 2, "second alert", onMainLooper: false);
+                Assert.Equal(8, _adapter.LogoHeight);
+                Assert.DoesNotContain(_adapter.Received, f => f.Length > 7 && f[5] == 0x2E && f[6] == 0xFE && f[7] == 0x19);
             }
         }
 
