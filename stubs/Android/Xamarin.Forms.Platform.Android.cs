@@ -21,6 +21,8 @@ namespace Xamarin.Forms
 
         private static Page _front;
 
+        private static Page _mainPage;
+
         private static bool _initialized;
 
         public static void Init(Android.Content.Context activity, Bundle bundle)
@@ -29,6 +31,7 @@ namespace Xamarin.Forms
             Device.Info = new AndroidDeviceInfo();
             DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
             _front = null;
+            _mainPage = null;
             AndroidHost.FrontPage = null;
             if (_initialized)
             {
@@ -45,7 +48,7 @@ namespace Xamarin.Forms
 
         /// <summary>
         /// As a renderer would: enables each page of the app and prints the page that comes to
-        /// the front.
+        /// the front. A new main page gets a new platform, without the modal pages of the last.
         /// </summary>
         private static void ShowPages()
         {
@@ -53,6 +56,14 @@ namespace Xamarin.Forms
             if (app == null || app.MainPage == null)
             {
                 return;
+            }
+            if (app.MainPage != _mainPage)
+            {
+                while (_mainPage != null && app.MainPage.Navigation.ModalStack.Count > 0)
+                {
+                    app.MainPage.Navigation.PopModalAsync(false);
+                }
+                _mainPage = app.MainPage;
             }
             var pages = new List<Page>();
             Collect(app.MainPage, pages);

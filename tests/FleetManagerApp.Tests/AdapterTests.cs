@@ -16,6 +16,8 @@ namespace FleetManagerApp.Tests
             _adapter.Start();
             Environment.SetEnvironmentVariable("ANDROID_BT_ENABLED", null);
             Environment.SetEnvironmentVariable("ANDROID_BT_BONDED", "SmartLink 4711=127.0.0.1:" + _adapter.Port);
+            // No portal answers unless a test starts one.
+            Environment.SetEnvironmentVariable("FLEET_PORTAL_URL", "http://127.0.0.1:1");
             Java.Util.Locale.Default = new Java.Util.Locale("en_US");
         }
 

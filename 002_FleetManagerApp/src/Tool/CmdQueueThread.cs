@@ -45,6 +45,12 @@ namespace FleetManagerApp.Tool
 
                 try
                 {
+                    // The firmware upgrade sends outside the queue and holds the link until the
+                    // adapter resets.
+                    while (BTManager.Instance.IsBusy)
+                    {
+                        await Task.Delay(50, token);
+                    }
                     if (item.Option == CmdOption.Read)
                     {
                         await BTManager.Instance.ExecuteReadCommand(item.Command, item.OperationCallback);
