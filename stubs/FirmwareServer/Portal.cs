@@ -127,6 +127,10 @@ namespace FirmwareServer
                     var stream = client.GetStream();
                     var reader = new StreamReader(stream, Encoding.ASCII);
                     string requestLine = reader.ReadLine();
+                    if (requestLine == null)
+                    {
+                        return;
+                    }
                     while (!string.IsNullOrEmpty(reader.ReadLine()))
                     {
                     }
@@ -151,7 +155,7 @@ namespace FirmwareServer
                     stream.Write(head, 0, head.Length);
                     stream.Write(body, 0, body.Length);
                 }
-                catch (Exception ex) when (ex is IOException || ex is NullReferenceException)
+                catch (IOException)
                 {
                 }
             }
