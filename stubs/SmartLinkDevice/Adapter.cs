@@ -53,6 +53,16 @@ namespace SmartLinkDevice
         public string SerialNumber { get; set; } = "SL4711-0001";
 
         /// <summary>
+        /// Told one line for each thing the app does to the adapter and the DTCO, reads aside.
+        /// </summary>
+        public Action<string> Report { get; set; }
+
+        private void Tell(string line)
+        {
+            Report?.Invoke(line);
+        }
+
+        /// <summary>
         /// Adapter firmware version, as ASCII digit pairs: "010203" is 1.2.3.
         /// </summary>
         public string FirmwareVersion { get; set; } = "010203";
@@ -231,13 +241,16 @@ namespace SmartLinkDevice
                 {
                     if (Encoding.ASCII.GetString(data, 1, 6) != _pin)
                     {
+                        Tell("login refused: wrong PIN");
                         return Frame(ERROR, 0, new[] { INVALID_PIN });
                     }
                     _lastToken = (byte)(_lastToken % 250 + 1);
                     _token = _lastToken;
+                    Tell("login accepted, session token " + _token);
                     return Frame(SESSION_HANDLING, _token, new byte[] { 0x00 });
                 }
                 _token = 0;
+                Tell("session closed");
                 return Frame(SESSION_HANDLING, 0, new[] { data[0] });
             }
             if (_token == 0 || token != _token)
@@ -266,6 +279,7 @@ namespace SmartLinkDevice
             if (data[0] == 0x00)
             {
                 _upgrade.Clear();
+                Tell("firmware upgrade started");
             }
             else if (data[0] == 0x01)
             {
@@ -278,6 +292,7 @@ namespace SmartLinkDevice
                 {
                     FirmwareVersion = BitConverter.ToUInt32(UpgradeImage, 8).ToString("D6");
                 }
+                Tell("firmware upgrade: " + UpgradeImage.Length + " bytes received; reset, firmware version " + FirmwareVersion);
                 _token = 0;
                 Drop();
                 return null;
@@ -297,6 +312,7 @@ namespace SmartLinkDevice
             }
             if (sid == 0x31)
             {
+                Tell("routine started: " + Convert.ToHexString(data, 1, data.Length - 1));
                 return new byte[] { 0x71 }.Concat(data.Skip(1)).ToArray();
             }
             if ((sid != 0x22 && sid != 0x2E) || data.Length < 3)
@@ -314,11 +330,13 @@ namespace SmartLinkDevice
                 if (sid == 0x2E && id == ENTER_LICENCE)
                 {
                     // No licence code is ever accepted.
+                    Tell("licence code refused: " + Convert.ToHexString(data, 3, data.Length - 3));
                     return new byte[] { 0x7F, sid, INVALID_KEY };
                 }
                 if (sid == 0x2E)
                 {
                     _parameters[id] = data.Skip(3).ToArray();
+                    Tell("write " + id.ToString("X4") + ": " + Convert.ToHexString(_parameters[id]));
                     return head;
                 }
                 byte[] value;
@@ -343,6 +361,7 @@ namespace SmartLinkDevice
                 if (write)
                 {
                     LogoHeight = (data[4] << 8) + data[5];
+                    Tell("customer logo height: " + LogoHeight);
                     return head;
                 }
                 reply.AddRange(new byte[] { 0x01, (byte)(LogoHeight >> 8), (byte)LogoHeight });
@@ -364,6 +383,10 @@ namespace SmartLinkDevice
                 reply.AddRange(LogoRows.TryGetValue(row, out bytes) ? bytes : new byte[LOGO_ROW_BYTES]);
             }
             reply.Add(0x00);
+            if (write && count > 0)
+            {
+                Tell("customer logo rows written: " + data[6] + " to " + data[6 + (count - 1) * step]);
+            }
             return write ? head : reply.ToArray();
         }
     }
