@@ -78,7 +78,22 @@ namespace Xamarin.Forms
                     _isPlatformEnabled.SetValue(page, true);
                 }
             }
-            var front = app.MainPage.Navigation.ModalStack.LastOrDefault() ?? app.MainPage;
+            var front = FrontPage(app.MainPage);
+            if (front != null && front != _front)
+            {
+                _front = front;
+                AndroidHost.FrontPage = front;
+                AndroidHost.Print("PAGE: " + front.GetType().Name + " " + front.Title);
+            }
+        }
+
+        /// <summary>
+        /// The page in front: the last modal page, else the main page, down through the detail
+        /// of a master-detail page and the current page of a navigation page.
+        /// </summary>
+        internal static Page FrontPage(Page mainPage)
+        {
+            var front = mainPage.Navigation.ModalStack.LastOrDefault() ?? mainPage;
             while (true)
             {
                 if (front is MasterDetailPage)
@@ -91,14 +106,8 @@ namespace Xamarin.Forms
                 }
                 else
                 {
-                    break;
+                    return front;
                 }
-            }
-            if (front != null && front != _front)
-            {
-                _front = front;
-                AndroidHost.FrontPage = front;
-                AndroidHost.Print("PAGE: " + front.GetType().Name + " " + front.Title);
             }
         }
 

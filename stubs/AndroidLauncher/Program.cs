@@ -1,4 +1,8 @@
-// Stand-in for Android starting the app: what Android does to start it, and no more.
+// Stand-in for Android starting the app: what Android does to start it, and the phone's screen
+// and touch: each line typed on standard input goes to the main looper (Android.Screen).
+using System;
+using System.Threading;
+using Android;
 using Android.OS;
 using FleetManagerApp.Droid;
 
@@ -10,6 +14,16 @@ namespace AndroidLauncher
         {
             Looper.Prepare();
             new MainActivity().OnCreate(null);
+            var main = new Handler(Looper.MainLooper);
+            new Thread(() =>
+            {
+                string line;
+                while ((line = Console.ReadLine()) != null)
+                {
+                    string typed = line;
+                    main.Post(() => Screen.Touch(typed));
+                }
+            }) { IsBackground = true }.Start();
             Looper.Loop();
         }
     }
