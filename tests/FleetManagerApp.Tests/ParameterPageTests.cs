@@ -343,7 +343,7 @@ namespace FleetManagerApp.Tests
             {
                 var page = Open<MemberStatePage>(app, "btnVRN", "listVRN", 0);
                 var states = (System.Collections.Generic.IList<MemberStateModel>)AppHarness.Find<ListView>(page, "listEnum").ItemsSource;
-                app.WaitFor(() => Text(app, page, "txtNumber") == "B-XY 123     " && states.Single(s => s.IsSelected).StateCode == MemberStateCodeEnum.D, "VRN and state read");
+                app.WaitFor(() => Text(app, page, "txtNumber") == "B-XY 123     " && states.Where(s => s.IsSelected).Select(s => s.StateCode).SequenceEqual(new[] { MemberStateCodeEnum.D }), "VRN and state read");
                 Refused(app, page, "txtNumber", "", "Maximum 14 characters");
                 Type(app, page, "txtNumber", "m-ab 42");
                 Assert.Equal("M-AB 42", Text(app, page, "txtNumber"));

@@ -120,7 +120,7 @@ namespace FleetManagerApp.Tests
                 app.SelectMenu(1);
                 var page = app.WaitForPage<LangSettingsPage>();
                 var langs = app.Run(() => AppHarness.Find<ListView>(page, "listLangs").ItemsSource.Cast<LanguageModel>().ToList());
-                app.WaitFor(() => langs.Single(l => l.IsSelected).LangCode == DTCOSmartLinkLib.Enums.LanguagesEnum.GB, "English marked");
+                app.WaitFor(() => langs.Where(l => l.IsSelected).Select(l => l.LangCode).SequenceEqual(new[] { DTCOSmartLinkLib.Enums.LanguagesEnum.GB }), "English marked");
 
                 var spanish = langs.Single(l => l.Culture.Name == "es");
                 app.Run(() => AppHarness.Find<ListView>(page, "listLangs").NotifyRowTapped(langs.IndexOf(spanish), null));
