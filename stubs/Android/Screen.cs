@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Android.OS;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -98,7 +99,7 @@ namespace Android
                     app.SendResume();
                     return;
                 default:
-                    AndroidHost.Print(COMMANDS);
+                    AndroidHost.Print("unknown command: " + words[0] + "; " + COMMANDS);
                     return;
             }
         }
@@ -139,7 +140,7 @@ namespace Android
 
         private static void Tap(string target)
         {
-            var shown = Collect(Front()).FirstOrDefault(s => s.Name == target || s.Text == target);
+            var shown = Collect(Front()).FirstOrDefault(s => target.Length > 0 && (s.Name == target || s.Text == target));
             if (shown == null)
             {
                 AndroidHost.Print("not on the screen: " + target);
@@ -225,11 +226,11 @@ namespace Android
             {
                 string name;
                 names.TryGetValue(element, out name);
-                all.Add(new Shown { Element = element, Name = name, Text = Text(view), List = list, Row = row });
+                all.Add(new Shown { Element = element, Name = name, Text = OneLine(Text(view)), List = list, Row = row });
                 var label = view as Label;
                 if (label != null && label.FormattedText != null)
                 {
-                    all.AddRange(label.FormattedText.Spans.Select(s => new Shown { Element = s, Name = names.ContainsKey(s) ? names[s] : null, Text = s.Text }));
+                    all.AddRange(label.FormattedText.Spans.Select(s => new Shown { Element = s, Name = names.ContainsKey(s) ? names[s] : null, Text = OneLine(s.Text) }));
                 }
             }
             var listView = element as ListView;
@@ -249,6 +250,14 @@ namespace Android
             {
                 Walk(child, names, all, list, row);
             }
+        }
+
+        /// <summary>
+        /// The text with its line breaks as spaces, so that a view takes one line.
+        /// </summary>
+        private static string OneLine(string text)
+        {
+            return text == null ? null : Regex.Replace(text, @"\s*\n\s*", " ");
         }
 
         /// <summary>
