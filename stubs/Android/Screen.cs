@@ -224,19 +224,17 @@ namespace Android
             }
             if (view is View && !(view is Layout) && !(view is ListView))
             {
-                string name;
-                names.TryGetValue(element, out name);
-                all.Add(new Shown { Element = element, Name = name, Text = OneLine(Text(view)), List = list, Row = row });
+                all.Add(new Shown { Element = element, Name = names.GetValueOrDefault(element), Text = OneLine(Text(view)), List = list, Row = row });
                 var label = view as Label;
                 if (label != null && label.FormattedText != null)
                 {
-                    all.AddRange(label.FormattedText.Spans.Select(s => new Shown { Element = s, Name = names.ContainsKey(s) ? names[s] : null, Text = OneLine(s.Text) }));
+                    all.AddRange(label.FormattedText.Spans.Select(s => new Shown { Element = s, Name = names.GetValueOrDefault(s), Text = OneLine(s.Text) }));
                 }
             }
             var listView = element as ListView;
             if (listView != null)
             {
-                all.Add(new Shown { Element = listView, Name = names.ContainsKey(listView) ? names[listView] : null, Row = -1 });
+                all.Add(new Shown { Element = listView, Name = names.GetValueOrDefault(listView), Row = -1 });
                 for (int i = 0; i < listView.TemplatedItems.Count; i++)
                 {
                     int first = all.Count;
