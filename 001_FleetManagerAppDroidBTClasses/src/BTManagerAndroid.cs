@@ -69,8 +69,8 @@ namespace FleetManagerApp.Droid.BTClasses
             var devices = new ObservableCollection<IBTDevice>();
 
             // Only bonded devices whose name contains "smartlink", in any case, are listed. A
-            // bonded device with a null name would throw here.
-            foreach (var x in _btAdapter.BondedDevices.Where(x => x.Name.ToLower().Contains("smartlink")))
+            // bonded device whose name is not known yet is left out.
+            foreach (var x in _btAdapter.BondedDevices.Where(x => x.Name != null && x.Name.ToLower().Contains("smartlink")))
             {
                 devices.Add(new BTDevice(x));
             }
@@ -87,11 +87,16 @@ namespace FleetManagerApp.Droid.BTClasses
 
         public override void OnReceive(Context context, Intent intent)
         {
+            // The ACL events of another device are not this link's.
+            var device = intent.GetParcelableExtra(BluetoothDevice.ExtraDevice) as BluetoothDevice;
+            if (_currentDevice != null && !_currentDevice.Equals(device))
+            {
+                return;
+            }
+
             switch (intent.Action)
             {
                 case "android.bluetooth.device.action.ACL_CONNECTED":
-                    // This flag follows any ACL connect event the receiver gets, not only the one
-                    // for the current device.
                     _isConnected = true;
                     OnConnected?.Invoke(this, new ConnectedEventArgs { IsConnected = true });
                     break;
@@ -120,9 +125,9 @@ namespace FleetManagerApp.Droid.BTClasses
             {
                 try
                 {
-                    // An already open socket is closed before it is replaced, so the old
-                    // connection is not left holding the channel.
-                    if (_btSocket != null && _btSocket.IsConnected)
+                    // The old socket, connected or not, is closed before it is replaced, so it is
+                    // not left holding the channel.
+                    if (_btSocket != null)
                     {
                         _btSocket.Close();
                     }
@@ -161,9 +166,13 @@ namespace FleetManagerApp.Droid.BTClasses
                     return new SmartLinkOperationResult().SetError(BluetoothConnectionErrorEnum.BLUETOOTH_CONNECTION_FAILED);
                 }
             }
+            else
+            {
+                // No socket was created, so nothing was connected.
+                return new SmartLinkOperationResult().SetError(BluetoothConnectionErrorEnum.BLUETOOTH_CONNECTION_FAILED);
+            }
 
-            // Null means success, which also covers the case where no socket was created and
-            // nothing was attempted.
+            // Null means success.
             return null;
         }
 
@@ -176,12 +185,11 @@ namespace FleetManagerApp.Droid.BTClasses
 
             try
             {
-                using (Stream outStream = _btSocket.OutputStream)
-                {
-                        await outStream.WriteAsync(buffer, 0, buffer.Length);
+                // The stream is not disposed: closing it would close the socket.
+                Stream outStream = _btSocket.OutputStream;
+                await outStream.WriteAsync(buffer, 0, buffer.Length);
 
-                        _log.Info("SENDED BYTES: [ " + BitConverter.ToString(buffer) + " ]");
-                }
+                _log.Info("SENDED BYTES: [ " + BitConverter.ToString(buffer) + " ]");
             }
             catch (Exception ex)
             {
@@ -209,47 +217,51 @@ namespace FleetManagerApp.Droid.BTClasses
 
             try
             {
-                using (Stream inStream = _btSocket.InputStream)
+                // The stream is not disposed: closing it would close the socket.
+                Stream inStream = _btSocket.InputStream;
+                while (true)
                 {
-                    while (true)
+                    // The loop only returns when a full frame is assembled or the stream
+                    // throws, and waits between polls. There is no timeout: the adapter answers
+                    // a DTCO that stays silent with COMMAND_TIMEOUT, and closing the link ends
+                    // the loop.
+                    if (inStream.CanRead && inStream.IsDataAvailable())
                     {
-                        // The loop only returns when a full frame is assembled or the stream
-                        // throws. There is no timeout, so a peer that stops sending keeps this
-                        // loop polling.
-                        if (inStream.CanRead && inStream.IsDataAvailable())
+                        // Each read appends after the bytes already held and asks for at most
+                        // the space left in the 1024-byte buffer. A frame longer than that can
+                        // never satisfy the length check.
+                        var numByte = await inStream.ReadAsync(currBuffer, downloadedLength, currBuffer.Length - downloadedLength);
+
+                        downloadedLength += numByte;
+
+                        // Bytes 3 and 4 hold the length, so nothing can be judged until at
+                        // least 5 bytes have arrived.
+                        if (downloadedLength >= 5)
                         {
-                            // Each read appends after the bytes already held and asks for at most
-                            // the space left in the 1024-byte buffer. A frame longer than that can
-                            // never satisfy the length check.
-                            var numByte = await inStream.ReadAsync(currBuffer, downloadedLength, currBuffer.Length - downloadedLength);
+                            // The length is the 16-bit big-endian value of header bytes 3
+                            // and 4. For example, 0x00 and 0x12 give 18.
+                            dataLength = (currBuffer[3] << 8) + currBuffer[4];
 
-                            downloadedLength += numByte;
-
-                            // Bytes 3 and 4 hold the length, so nothing can be judged until at
-                            // least 5 bytes have arrived.
-                            if (downloadedLength >= 5)
+                            // A frame counts as complete once it holds dataLength plus 6
+                            // bytes. With dataLength 18, that is at least 24 bytes. Any extra
+                            // bytes already received are kept in the copied message.
+                            if (downloadedLength >= dataLength + 6)
                             {
-                                // The length is the 16-bit big-endian value of header bytes 3
-                                // and 4. For example, 0x00 and 0x12 give 18.
-                                dataLength = (currBuffer[3] << 8) + currBuffer[4];
+                                _log.Info("RECEIVED BYTES: [ " + BitConverter.ToString(currBuffer) + " ]");
 
-                                // A frame counts as complete once it holds dataLength plus 6
-                                // bytes. With dataLength 18, that is at least 24 bytes. Any extra
-                                // bytes already received are kept in the copied message.
-                                if (downloadedLength >= dataLength + 6)
-                                {
-                                    _log.Info("RECEIVED BYTES: [ " + BitConverter.ToString(currBuffer) + " ]");
+                                // The message gets an array trimmed to the received length, so
+                                // the unused tail of the 1024-byte buffer is not passed on.
+                                _buffer = new byte[downloadedLength];
+                                Array.Copy(currBuffer, _buffer, downloadedLength);
+                                var res = new SmartLinkMessage(_buffer);
 
-                                    // The message gets an array trimmed to the received length, so
-                                    // the unused tail of the 1024-byte buffer is not passed on.
-                                    _buffer = new byte[downloadedLength];
-                                    Array.Copy(currBuffer, _buffer, downloadedLength);
-                                    var res = new SmartLinkMessage(_buffer);
-
-                                    return new SmartLinkOperationResult().Factory(res);
-                                }
+                                return new SmartLinkOperationResult().Factory(res);
                             }
                         }
+                    }
+                    else
+                    {
+                        await Task.Delay(10);
                     }
                 }
             }

@@ -72,6 +72,8 @@ namespace Android.Bluetooth
 
     public sealed class BluetoothDevice
     {
+        public const string ExtraDevice = "android.bluetooth.device.extra.DEVICE";
+
         internal BluetoothDevice(string name, string address)
         {
             Name = name;
@@ -89,11 +91,24 @@ namespace Android.Bluetooth
         {
             return new BluetoothSocket(this);
         }
+
+        /// <summary>
+        /// As on Android, two objects of the same device are equal by address.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            return obj is BluetoothDevice && ((BluetoothDevice)obj).Address == Address;
+        }
+
+        public override int GetHashCode()
+        {
+            return Address.GetHashCode();
+        }
     }
 
     /// <summary>
     /// A TCP connection to the device. Connecting broadcasts ACL_CONNECTED; closing, or the peer
-    /// dropping the link, broadcasts ACL_DISCONNECTED.
+    /// dropping the link, broadcasts ACL_DISCONNECTED; each with the device in ExtraDevice.
     /// </summary>
     public sealed class BluetoothSocket : IDisposable
     {
@@ -147,7 +162,7 @@ namespace Android.Bluetooth
                 throw new IOException("read failed, socket might closed or timeout", ex);
             }
             _client = client;
-            Application.Context.SendBroadcast(new Intent(ACL_CONNECTED));
+            Application.Context.SendBroadcast(new Intent(ACL_CONNECTED).PutExtra(BluetoothDevice.ExtraDevice, _device));
             new Thread(WatchLink) { IsBackground = true }.Start();
         }
 
@@ -156,7 +171,7 @@ namespace Android.Bluetooth
             if (_client != null && Interlocked.Exchange(ref _closed, 1) == 0)
             {
                 _client.Close();
-                Application.Context.SendBroadcast(new Intent(ACL_DISCONNECTED));
+                Application.Context.SendBroadcast(new Intent(ACL_DISCONNECTED).PutExtra(BluetoothDevice.ExtraDevice, _device));
             }
         }
 
@@ -206,7 +221,7 @@ namespace Android.Bluetooth
         }
 
         /// <summary>
-        /// A view of the link that may be disposed without closing it.
+        /// A view of the link; as on Android, closing or disposing it closes the socket.
         /// </summary>
         private sealed class LinkStream : Stream
         {
@@ -245,6 +260,15 @@ namespace Android.Bluetooth
                 _socket.Network.Write(buffer, offset, count);
             }
 
+            protected override void Dispose(bool disposing)
+            {
+                if (disposing)
+                {
+                    _socket.Close();
+                }
+                base.Dispose(disposing);
+            }
+
             public override long Seek(long offset, SeekOrigin origin)
             {
                 throw new NotSupportedException();
@@ -257,7 +281,8 @@ namespace Android.Bluetooth
         }
 
         /// <summary>
-        /// InputStream.available() for the link: throws once the link is closed.
+        /// InputStream.available() for the link: answers at once, and throws once the link is
+        /// closed.
         /// </summary>
         internal static bool IsDataAvailable(Stream stream)
         {
@@ -271,7 +296,6 @@ namespace Android.Bluetooth
             {
                 throw new IOException("socket closed");
             }
-            Thread.Sleep(1);
             return false;
         }
     }

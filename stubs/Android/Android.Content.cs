@@ -17,6 +17,8 @@ namespace Android.Content
 
     public class Intent
     {
+        private readonly Dictionary<string, object> _extras = new Dictionary<string, object>();
+
         public Intent(string action)
         {
             Action = action;
@@ -36,6 +38,18 @@ namespace Android.Content
         public Intent AddFlags(ActivityFlags flags)
         {
             return this;
+        }
+
+        public Intent PutExtra(string name, object value)
+        {
+            _extras[name] = value;
+            return this;
+        }
+
+        public object GetParcelableExtra(string name)
+        {
+            object value;
+            return _extras.TryGetValue(name, out value) ? value : null;
         }
     }
 

@@ -9,7 +9,24 @@ namespace FleetManagerApp.Tests
     /// </summary>
     public abstract class AdapterTests : IDisposable
     {
-        protected readonly Adapter _adapter = new Adapter("123456");
+        /// <summary>
+        /// The adapter stand-in; Intercept answers a DTCO request first (null: as usual).
+        /// </summary>
+        protected sealed class TestAdapter : Adapter
+        {
+            public TestAdapter() : base("123456")
+            {
+            }
+
+            public Func<byte[], byte[]> Intercept { get; set; }
+
+            protected override byte[] Dtco(byte[] data)
+            {
+                return Intercept?.Invoke(data) ?? base.Dtco(data);
+            }
+        }
+
+        protected readonly TestAdapter _adapter = new TestAdapter();
 
         protected AdapterTests()
         {

@@ -1,5 +1,10 @@
 using System;
+using System.Diagnostics;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Android.Bluetooth;
 using FleetManagerApp.BTInterfaces;
 using FleetManagerApp.Data;
 using FleetManagerApp.Tool;
@@ -103,6 +108,26 @@ namespace FleetManagerApp.Tests
                 app.WaitForLine("ALERT: INVALID PIN / WRONG PIN");
                 app.WaitForPage<DevicesListPage>();
             }
+            // A slow reply is awaited without keeping a processor busy.
+            _adapter.Intercept = d =>
+            {
+                if (d[0] == 0x22 && d[1] == 0xF9 && d[2] == 0x7E)
+                {
+                    Thread.Sleep(3000);
+                }
+                return null;
+            };
+            using (var app = new AppHarness())
+            {
+                StartTests.Accept(app);
+                Connect(app);
+                app.WaitFor(() => _adapter.Received.Any(f => f.Length > 7 && f[5] == 0x22 && f[6] == 0xF9 && f[7] == 0x7E), "VRN read", onMainLooper: false);
+                Thread.Sleep(500);
+                var cpu = Process.GetCurrentProcess().TotalProcessorTime;
+                Thread.Sleep(2000);
+                Assert.True(Process.GetCurrentProcess().TotalProcessorTime - cpu < TimeSpan.FromSeconds(1), "busy while waiting");
+                app.WaitFor(() => SideMenu.VRN.Trim() == "B-XY 123", "VRN");
+            }
         }
 
         [Fact]
@@ -136,6 +161,17 @@ namespace FleetManagerApp.Tests
             {
                 StartTests.Accept(app);
                 var config = Connect(app);
+                // Another bonded device's link coming and going leaves this link alone.
+                var headset = new TcpListener(IPAddress.Loopback, 0);
+                headset.Start();
+                Environment.SetEnvironmentVariable("ANDROID_BT_BONDED", "Headset=127.0.0.1:" + ((IPEndPoint)headset.LocalEndpoint).Port);
+                var socket = BluetoothAdapter.DefaultAdapter.BondedDevices.Single().CreateRfcommSocketToServiceRecord(null);
+                socket.ConnectAsync().Wait();
+                socket.Close();
+                headset.Stop();
+                app.Run(() => true);
+                Assert.True(BTManager.Instance.IsConnected && SideMenu.SmartlinkIsConnected);
+
                 app.Run(() => config.Navigation.PopAsync());
                 var list = app.WaitForPage<DevicesListPage>();
                 Disconnect(app, list);
