@@ -60,7 +60,9 @@ namespace Android.OS
                     }
                     catch (Exception ex)
                     {
-                        Console.Error.WriteLine("E/AndroidRuntime: " + ex);
+                        // As on Android, an exception that nothing catches ends the app.
+                        Console.Error.WriteLine("E/AndroidRuntime: FATAL EXCEPTION: main " + ex);
+                        looper._quit = true;
                     }
                 }
                 if (!looper._quit)

@@ -47,8 +47,9 @@ namespace Xamarin.Forms
         }
 
         /// <summary>
-        /// As a renderer would: enables each page of the app and prints the page that comes to
-        /// the front. A new main page gets a new platform, without the modal pages of the last.
+        /// As a renderer would: enables each page of the app, and prints the page that comes to
+        /// the front, which appears as the last one disappears. A new main page gets a new
+        /// platform, without the modal pages of the last.
         /// </summary>
         private static void ShowPages()
         {
@@ -81,6 +82,8 @@ namespace Xamarin.Forms
             var front = FrontPage(app.MainPage);
             if (front != null && front != _front)
             {
+                _front?.SendDisappearing();
+                front.SendAppearing();
                 _front = front;
                 AndroidHost.FrontPage = front;
                 AndroidHost.Print("PAGE: " + front.GetType().Name + " " + front.Title);

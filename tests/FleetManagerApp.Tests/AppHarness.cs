@@ -222,9 +222,11 @@ namespace FleetManagerApp.Tests
             WatchDogThread.Instance.Stop();
             Looper.MainLooper.Quit();
             _thread.Join(5000);
-            // The next start is a new process on a phone: no link is left from this one.
+            // The next start is a new process on a phone: no link, and no page that listens, is
+            // left from this one.
             BTInterfaces.BTManager.Instance.Disconnect();
             typeof(Droid.BTClasses.BTManagerAndroid).GetField("_isConnected", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(BTInterfaces.BTManager.Instance, false);
+            typeof(Droid.DependencyServices.DeviceTool).GetField("OnImageConverted", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Tool.DeviceTool.Instance, null);
         }
     }
 }
