@@ -90,7 +90,9 @@ namespace FleetManagerApp
                 }
                 else
                 {
-                    selectedLang = langs.FirstOrDefault(x => x.Culture.TwoLetterISOLanguageName == currLang.AppLang);
+                    // A stored language that is no longer listed falls back to English.
+                    selectedLang = langs.FirstOrDefault(x => x.Culture.TwoLetterISOLanguageName == currLang.AppLang)
+                        ?? langs.FirstOrDefault(x => x.LangCode == LanguagesEnum.GB);
                 }
 
                 var culture = selectedLang.Culture;

@@ -114,15 +114,16 @@ namespace FleetManagerApp
         private void BtnSave_Clicked(object sender, EventArgs e)
         {
             ChgActByIgnDataType data = new ChgActByIgnDataType();
-            data.Slot1On = GetTargetActivityType(ddlSlot1On.Items[ddlSlot1On.SelectedIndex]);
-            data.Slot2On = GetTargetActivityType(ddlSlot2On.Items[ddlSlot2On.SelectedIndex]);
-            data.Slot1Off = GetTargetActivityType(ddlSlot1Off.Items[ddlSlot1Off.SelectedIndex]);
-            data.Slot2Off = GetTargetActivityType(ddlSlot2Off.Items[ddlSlot2Off.SelectedIndex]);
-
-            data.LastChangeTime = DateTime.Now.ToLocalTime();
-
             try
             {
+                // A picker left with no selection throws here, and the catch tells the user.
+                data.Slot1On = GetTargetActivityType(ddlSlot1On.Items[ddlSlot1On.SelectedIndex]);
+                data.Slot2On = GetTargetActivityType(ddlSlot2On.Items[ddlSlot2On.SelectedIndex]);
+                data.Slot1Off = GetTargetActivityType(ddlSlot1Off.Items[ddlSlot1Off.SelectedIndex]);
+                data.Slot2Off = GetTargetActivityType(ddlSlot2Off.Items[ddlSlot2Off.SelectedIndex]);
+
+                data.LastChangeTime = DateTime.Now.ToLocalTime();
+
                 SmartLinkCmdChgActByIgn cmd0 = new SmartLinkCmdChgActByIgn((byte)AppDataStorage.Get("SessionToken"));
                 // Attaching write data turns this command into a write. ReadData queues the same
                 // command type without it.
@@ -133,6 +134,7 @@ namespace FleetManagerApp
             catch (Exception ex)
             {
                 _log.Error("Set ChgActByIgn ERROR: " + ex.Message);
+                DisplayAlert("", AppResource.Error + ": " + AppResource.InternalError, "Ok");
             }
         }
 

@@ -108,12 +108,13 @@ namespace FleetManagerApp
         {
             if (operationResult.IsOk && !operationResult.IsNegativeResponse)
             {
-                // This replaces the default instance from the constructor, so any steps made
-                // before the response arrives are lost.
-                _timeDataType = operationResult.Cmd.ParseCommandResponse(operationResult) as CompanyLocalTimeDataType;
+                // A parsed reply replaces the default instance from the constructor, so any steps
+                // made before the response arrives are lost; a reply that does not parse keeps it.
+                var timeDataType = operationResult.Cmd.ParseCommandResponse(operationResult) as CompanyLocalTimeDataType;
 
-                if (_timeDataType != null)
+                if (timeDataType != null)
                 {
+                    _timeDataType = timeDataType;
                     // Label updates go through the main thread.
                     Device.BeginInvokeOnMainThread(() =>
                     {
@@ -148,6 +149,7 @@ namespace FleetManagerApp
             catch (Exception ex)
             {
                 _log.Error("Save CompanyLocalTime ERROR: " + ex.Message);
+                DisplayAlert("", AppResource.Error + ": " + AppResource.InternalError, "Ok");
             }
         }
 

@@ -27,8 +27,6 @@ namespace FleetManagerApp
             InitializeComponent();
             InitLocalization();
             _log = LoggerSingleton.LoggerInstance;
-            // The upload continues in ProcessingLogo when DeviceTool raises OnImageConverted.
-            DeviceTool.Instance.OnImageConverted += ProcessingLogo;
             // This unboxes to byte, so the cast throws unless the stored value is a boxed byte.
             _sessionToken = (byte)AppDataStorage.Get("SessionToken");
             _customerLogoBytes = new List<byte>();
@@ -44,6 +42,20 @@ namespace FleetManagerApp
             btnUploadLogo.IsEnabled = false;
             btnSelectLogo.IsEnabled = false;
             ReadDataHeight();
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            // The upload continues in ProcessingLogo when DeviceTool raises OnImageConverted, for
+            // this page only while it is shown.
+            DeviceTool.Instance.OnImageConverted += ProcessingLogo;
+        }
+
+        protected override void OnDisappearing()
+        {
+            DeviceTool.Instance.OnImageConverted -= ProcessingLogo;
+            base.OnDisappearing();
         }
 
         void InitLocalization()
@@ -92,12 +104,13 @@ namespace FleetManagerApp
             }
         }
 
-        async void ReadOperationCallback(SmartLinkOperationResult operationResult)
+        void ReadOperationCallback(SmartLinkOperationResult operationResult)
         {
             // A failed or negative response ends the read chain, and no further blocks are
             // requested.
             if (!operationResult.IsOk || operationResult.IsNegativeResponse)
             {
+                Loading(false);
                 Device.BeginInvokeOnMainThread(() =>
                 {
                     DisplayAlert("", operationResult.Message, "Ok");
@@ -135,7 +148,11 @@ namespace FleetManagerApp
                 catch (Exception e)
                 {
                     _log.Error("Convering To Image ERROR: " + e.Message);
-                    await DisplayAlert("", e.Message, "Ok");
+                    Loading(false);
+                    Device.BeginInvokeOnMainThread(() =>
+                    {
+                        DisplayAlert("", e.Message, "Ok");
+                    });
                 }
             }
         }

@@ -255,7 +255,9 @@ namespace FleetManagerApp
 			}
 			catch (Exception ex)
 			{
+				// Without a session to close, the link is dropped all the same.
 				_log.Error("DISCONNECT ERROR: " + ex.Message);
+				DisconnectOperationCallback(null);
 			}
 		}
 		private void DisconnectOperationCallback(SmartLinkOperationResult operationResult)
@@ -381,7 +383,10 @@ namespace FleetManagerApp
             {
                 SideMenuViewModel mm = AppDataStorage.Get("Side_Menu_Model") as SideMenuViewModel;
                 string VRN = operationResult.Cmd.ParseCommandResponse(operationResult).ToString();
-                mm.VRN = VRN;
+                if (mm != null)
+                {
+                    mm.VRN = VRN;
+                }
                 _connectedDbItem.VRN = VRN;
             }
         }

@@ -90,6 +90,7 @@ namespace FleetManagerApp
             catch (Exception ex)
             {
                 _log.Error("WRITE DriversHoursRulesPreWarningTimeDelay ERROR: " + ex.Message);
+                await DisplayAlert("", AppResource.Error + ": " + AppResource.InternalError, "Ok");
             }
         }
 

@@ -101,6 +101,7 @@ namespace FleetManagerApp
 			catch (Exception ex)
 			{
 				_log.Error("Set AVAILABILITY ACTIVITY ERROR: " + ex.Message);
+				DisplayAlert("", AppResource.Error + ": " + AppResource.InternalError, "Ok");
 			}
 
         }

@@ -54,10 +54,9 @@ namespace FleetManagerApp
             {
                 try
                 {
-                    // If no language's two-letter name matches the stored value, FirstOrDefault
-                    // returns null, and setting IsSelected below then throws inside this async
-                    // void method.
-                    currModel = _langsList.FirstOrDefault(x => x.Culture.TwoLetterISOLanguageName == currLang.AppLang);
+                    // If no language's two-letter name matches the stored value, English is marked.
+                    currModel = _langsList.FirstOrDefault(x => x.Culture.TwoLetterISOLanguageName == currLang.AppLang)
+                        ?? _langsList.FirstOrDefault(x => x.LangCode == LanguagesEnum.GB);
                 }
                 catch
                 {

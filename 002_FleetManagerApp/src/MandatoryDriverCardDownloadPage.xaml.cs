@@ -97,9 +97,8 @@ namespace FleetManagerApp
             }
             else
             {
-                // The parsed response is cast to int before the null check, so that check cannot
-                // fail here.
-                int? prewarningTime = (int)(operationResult.Cmd).ParseCommandResponse(operationResult);
+                // A reply that does not parse gives null, and the entry is left as it is.
+                int? prewarningTime = (int?)(operationResult.Cmd).ParseCommandResponse(operationResult);
                 if (prewarningTime != null)
                 {
 
@@ -123,7 +122,7 @@ namespace FleetManagerApp
             }
             else
             {
-                int? timeBetween = (int)(operationResult.Cmd).ParseCommandResponse(operationResult);
+                int? timeBetween = (int?)(operationResult.Cmd).ParseCommandResponse(operationResult);
                 if (timeBetween != null)
                 {
                     // The device reports a disabled interval as 250; map it to 0 so the switch and

@@ -127,7 +127,14 @@ namespace FleetManagerApp
                 {
                     var state = data as MemberStateModel;
 
-                    _memberStateList.FirstOrDefault(x => x.StateCode == state.StateCode).IsSelected = true;
+                    // The list is bound, so it is changed on the UI thread; a state that is not
+                    // listed marks nothing.
+                    Device.BeginInvokeOnMainThread(() =>
+                    {
+                        var listed = _memberStateList.FirstOrDefault(x => x.StateCode == state.StateCode);
+                        if (listed != null)
+                            listed.IsSelected = true;
+                    });
                 }
                 else if (data is string)
                 {
@@ -164,7 +171,6 @@ namespace FleetManagerApp
                     var cmd = new SmartLinkCmdVehicleRegistrationNumber((byte)AppDataStorage.Get("SessionToken"));
                     cmd.SetWriteData(data);
                     QueueManager.Instance.Add(cmd, SaveOperationCallback, false);
-                    vrnChanged = false;
                 }
 
                 if (stateChanged)
@@ -174,13 +180,12 @@ namespace FleetManagerApp
                     if (current != null)
                     {
                         var cmd = new SmartLinkCmdRegisteringMemberState((byte)AppDataStorage.Get("SessionToken"), Tool.Helpers.GetMemberStateNationalAlpha(current.StateCode));
-                        // This write has no callback, so its result never reaches
-                        // SaveOperationCallback. Leaving the page is driven only by the
-                        // registration number write.
-                        QueueManager.Instance.Add(cmd, null, false);
+                        QueueManager.Instance.Add(cmd, SaveOperationCallback, false);
                     }
-
-                    stateChanged = false;
+                    else
+                    {
+                        stateChanged = false;
+                    }
                 }
             }
             catch (Exception ex)
@@ -194,11 +199,16 @@ namespace FleetManagerApp
         {
             if (operationResult.IsOk && !operationResult.IsNegativeResponse)
             {
-                // Only a registration number write changes the side menu. Other successful writes
-                // just fall through to the navigation check.
+                // Only a registration number write changes the side menu. Each accepted write clears
+                // its edit's flag, so a refused one is sent again on the next save.
                 if (operationResult.Cmd.CmdRDBI == SmartLinkCmdRDBIDictionaryEnum.VehicleRegistrationNumber)
                 {
                     (AppDataStorage.Get("Side_Menu_Model") as SideMenuViewModel).VRN = _newVRN;
+                    vrnChanged = false;
+                }
+                else
+                {
+                    stateChanged = false;
                 }
 
                 // The page closes only when no edit is still flagged as pending.

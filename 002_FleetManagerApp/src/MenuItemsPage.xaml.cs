@@ -72,7 +72,8 @@ namespace FleetManagerApp
                 // Titles are copied from AppResource when items are built, so the list is rebuilt
                 // after a culture change to show the new language.
                 InitLocalization();
-                menuList.ItemsSource = GetMenuItems();
+                _menuItems = GetMenuItems();
+                menuList.ItemsSource = _menuItems;
                 menuList.SelectedItem = _menuItems[1];
             };
 

@@ -121,7 +121,7 @@ namespace FleetManagerApp
 			try
 			{
 				// A picker with nothing selected has SelectedIndex -1, so this index throws. The
-				// catch below only logs it, and nothing is sent to the device.
+				// catch below tells the user, and nothing is sent to the device.
 				writeData.CAN1 = new VehicleCANMessage (_pgnList[ddlCAN1.SelectedIndex].PGNCode);
 				writeData.CAN2 = new VehicleCANMessage (_pgnList[ddlCAN2.SelectedIndex].PGNCode);
 				writeData.CAN3 = new VehicleCANMessage (_pgnList[ddlCAN3.SelectedIndex].PGNCode);
@@ -139,6 +139,7 @@ namespace FleetManagerApp
 			catch (Exception exp)
 			{
 				_log.Error ("SAVE ERROR: " + exp.Message);
+				DisplayAlert("", AppResource.Error + ": " + AppResource.InternalError, "Ok");
 			}
 		}
 

@@ -54,6 +54,22 @@ namespace FleetManagerApp.Tests
         }
 
         [Fact]
+        public void J23_UpgradeCutOffEndsOnce()
+        {
+            using (var app = new AppHarness())
+            {
+                var portal = Connect(app, Portal.MakeImage("010204", 256 * 1024), "010204");
+                app.WaitFor(() => _adapter.Received.Any(f => f[0] == UPGRADE && f[5] == 0x01), "first block", 30, false);
+                _adapter.Drop();
+                WaitForUpgradeThenSearch(app);
+                System.Threading.Thread.Sleep(2500);
+                Assert.Single(app.Lines.SkipWhile(l => !l.StartsWith("PAGE: FirmwareUpgradePage")), l => l.StartsWith("PAGE: SearchingDevicesPage"));
+                Assert.Null(_adapter.UpgradeImage);
+                portal.Stop();
+            }
+        }
+
+        [Fact]
         public void J23_SameVersionOrInvalidImageSendsNoBlock()
         {
             using (var app = new AppHarness())

@@ -29,6 +29,29 @@ namespace FleetManagerApp.Tests
             return app.WaitForPage<T>();
         }
 
+        /// <summary>
+        /// Taps the item of the configuration menu's list again and waits for its page.
+        /// </summary>
+        private static T Reopen<T>(AppHarness app, string list, int index) where T : Page
+        {
+            var config = app.WaitForPage<ConfigurationParamsPage>();
+            app.Run(() => AppHarness.Find<ListView>(config, list).NotifyRowTapped(index, null));
+            return app.WaitForPage<T>();
+        }
+
+        /// <summary>
+        /// Waits until the adapter, past its first asked frames, is asked something after the
+        /// read of the id, so the app has handled the read's reply.
+        /// </summary>
+        private void WaitPastRead(AppHarness app, int id, int asked)
+        {
+            Func<byte[], bool> read = f => f.Length > 7 && f[5] == 0x22 && (f[6] << 8) + f[7] == id;
+            app.WaitFor(() => _adapter.Received.Skip(asked).SkipWhile(f => !read(f)).Count() > 1, "read handled", onMainLooper: false);
+            app.Run(() => true);
+        }
+
+        private const string InternalError = "ALERT: Error: Internal error occurred. Please try again.";
+
         private static void Tap(AppHarness app, Page page, string button)
         {
             app.Run(() => AppHarness.Find<Button>(page, button).SendClicked());
@@ -88,6 +111,15 @@ namespace FleetManagerApp.Tests
                 var store = _adapter[0xFD48];
                 Assert.Equal(new byte[] { 0x00, 0xFE, 0x6C, 0x00, 0x00, 0xFF, 0xFF, 0x00, 0x04, 0x01 }, store.Take(10).ToArray());
                 Assert.Equal(new byte[] { 0x00, 0xFE, 0xF2, 0x00, 0x00, 0xFF, 0xFF, 0x00, 0x04, 0x01 }, store.Skip(30).Take(10).ToArray());
+
+                // With the messages refused, the pickers stay empty; Save then says so.
+                _adapter.Intercept = d => d[0] == 0x22 && d[1] == 0xFD && d[2] == 0x48 ? new byte[] { 0x7F, 0x22, 0x31 } : null;
+                int asked = _adapter.Received.Length;
+                page = Reopen<VehicleCANMessagesCfgPage>(app, "listConfig", 0);
+                WaitPastRead(app, 0xFD48, asked);
+                Tap(app, page, "btnSave");
+                app.WaitForLine(InternalError);
+                Assert.Same(page, app.Front);
             }
         }
 
@@ -116,6 +148,15 @@ namespace FleetManagerApp.Tests
                 app.Run(() => slots[2].SelectedItem = "No activity");
                 Save(app, page);
                 Assert.Equal(new byte[] { 0x00, 0x02, 0xFA, 0x01 }, _adapter[0xFE17].Take(4).ToArray());
+
+                // An activity that is not listed leaves its picker empty; Save then says so.
+                _adapter[0xFE17] = new byte[] { 0x07, 0x02, 0x00, 0x01, 0, 0, 0, 0 };
+                page = Reopen<ChgActByIgnPage>(app, "listConfig", 2);
+                var driverOn = AppHarness.Find<Picker>(page, "ddlSlot2On");
+                app.WaitFor(() => driverOn.SelectedIndex >= 0, "activities read again");
+                Tap(app, page, "btnSave");
+                app.WaitForLine(InternalError);
+                Assert.Same(page, app.Front);
             }
         }
 
@@ -146,6 +187,15 @@ namespace FleetManagerApp.Tests
                 app.Run(() => plus.SendClicked());
                 Save(app, page);
                 Assert.Equal(new byte[] { 125 + 30, 125 - 12 }, _adapter[0xFD0E].Skip(6).ToArray());
+
+                // A reply that does not parse leaves the page's own time, with no offset.
+                _adapter[0xFD0E] = new byte[] { 0x00 };
+                int asked = _adapter.Received.Length;
+                page = Reopen<CompanyLocalTimePage>(app, "listConfig", 3);
+                WaitPastRead(app, 0xFD0E, asked);
+                time = AppHarness.Find<Label>(page, "lblDateTime");
+                app.Run(() => AppHarness.Find<Button>(page, "btnPlus").SendClicked());
+                Assert.True(app.Run(() => shows(0.5)));
             }
         }
 
@@ -196,12 +246,21 @@ namespace FleetManagerApp.Tests
             return page;
         }
 
+        private static bool IsLogoRequest(byte[] data, byte sid, byte selector)
+        {
+            return data.Length > 3 && data[0] == sid && data[1] == 0xFE && data[2] == 0x19 && data[3] == selector;
+        }
+
         [Fact]
         public void J16_CustomerLogoShowsUploadsAndPrints()
         {
             using (var app = new AppHarness())
             {
                 var page = OpenLogo(app);
+                // A logo page that was closed does not upload too.
+                app.Run(() => page.Navigation.PopAsync());
+                page = Reopen<CustomerLogoPage>(app, "listConfig", 4);
+                app.WaitFor(() => AppHarness.Find<Button>(page, "btnUploadLogo").IsEnabled, "logo read again");
                 // The stand-in's logo: a frame from dot 160 to dot 223, 8 rows high.
                 using (var shown = Shown(app, page))
                 {
@@ -221,6 +280,7 @@ namespace FleetManagerApp.Tests
                 Tap(app, page, "btnUploadLogo");
                 app.WaitFor(() => AppHarness.Find<Button>(page, "btnUploadLogo").IsEnabled, "logo uploaded");
                 Assert.Equal(4, _adapter.LogoHeight);
+                Assert.Single(_adapter.Received, f => IsLogoRequest(f.Skip(5).ToArray(), 0x2E, 0x01));
                 // Each row is centred in the DTCO's 48 bytes: 23 bytes of space, then the picture's 2.
                 var rows = Enumerable.Range(0, 4).Select(r => new byte[48]).ToArray();
                 rows[0][23] = 0x80;
@@ -269,6 +329,26 @@ namespace FleetManagerApp.Tests
         }
 
         [Fact]
+        public void J16_CustomerLogoButtonsComeBackAfterAFailedRead()
+        {
+            using (var app = new AppHarness())
+            {
+                // The DTCO refuses the logo.
+                _adapter.Intercept = d => IsLogoRequest(d, 0x22, 0x01) ? new byte[] { 0x7F, 0x22, 0x31 } : null;
+                var page = OpenLogo(app);
+                Assert.Contains(app.Lines, l => l.StartsWith("ALERT: ERROR: "));
+
+                // A logo of no rows cannot be drawn.
+                _adapter.Intercept = d => IsLogoRequest(d, 0x22, 0x01) ? new byte[] { 0x62, 0xFE, 0x19, 0x01, 0x00, 0x00 } : null;
+                app.Run(() => page.Navigation.PopAsync());
+                int shown = app.Lines.Length;
+                page = Reopen<CustomerLogoPage>(app, "listConfig", 4);
+                app.WaitFor(() => AppHarness.Find<Button>(page, "btnUploadLogo").IsEnabled, "buttons back");
+                Assert.Contains(app.Lines.Skip(shown), l => l.StartsWith("ALERT: "));
+            }
+        }
+
+        [Fact]
         public void J17_DriversHoursPrewarningChecksRangeAndSaves()
         {
             using (var app = new AppHarness())
@@ -313,6 +393,16 @@ namespace FleetManagerApp.Tests
                 Assert.Contains(app.Lines, l => l.StartsWith("ALERT: The administrator of your fleet"));
                 Assert.Equal(new byte[] { 45 }, _adapter[0xFD36]);
                 Assert.Equal(new byte[] { 250 }, _adapter[0xFD3C]);
+
+                // Replies that do not parse leave the entries as they are, with no alert.
+                _adapter[0xFD36] = new byte[0];
+                _adapter[0xFD3C] = new byte[0];
+                int shown = app.Lines.Length;
+                int asked = _adapter.Received.Length;
+                page = Reopen<MandatoryDriverCardDownloadPage>(app, "listWarnings", 2);
+                WaitPastRead(app, 0xFD3C, asked);
+                Assert.DoesNotContain(app.Lines.Skip(shown), l => l.StartsWith("ALERT"));
+                Assert.Equal(new string[] { null, null }, new[] { Text(app, page, "txtNextTime"), Text(app, page, "txtTimeBetween") });
             }
         }
 
@@ -353,6 +443,16 @@ namespace FleetManagerApp.Tests
                 Assert.Equal("M-AB 42", ConnectionTests.SideMenu.VRN);
                 Assert.Equal(new byte[] { 0x01 }.Concat(Encoding.ASCII.GetBytes("M-AB 42      ")), _adapter[0xF97E]);
                 app.WaitFor(() => Encoding.ASCII.GetString(_adapter[0xF97D]) == "F", "member state written", onMainLooper: false);
+
+                // A refused member state is reported, and the page stays.
+                _adapter.Intercept = d => d[0] == 0x2E && d[1] == 0xF9 && d[2] == 0x7D ? new byte[] { 0x7F, 0x2E, 0x31 } : null;
+                page = Reopen<MemberStatePage>(app, "listVRN", 0);
+                states = (System.Collections.Generic.IList<MemberStateModel>)AppHarness.Find<ListView>(page, "listEnum").ItemsSource;
+                app.WaitFor(() => states.Any(s => s.IsSelected && s.StateCode == MemberStateCodeEnum.F), "state read again");
+                app.Run(() => AppHarness.Find<ListView>(page, "listEnum").NotifyRowTapped(0, null));
+                Tap(app, page, "btnSave");
+                app.WaitFor(() => app.Lines.Any(l => l.StartsWith("ALERT: ERROR: ")), "refusal shown", onMainLooper: false);
+                Assert.Same(page, app.Front);
             }
         }
 

@@ -133,6 +133,19 @@ namespace FleetManagerApp.Tests
             {
                 var list = app.WaitForPage<DevicesListPage>(8);
                 Assert.Equal("Dispositivos disponibles", app.Run(() => AppHarness.Find<Label>(list, "lblAvailableDevices").Text));
+                // A stored language that is not listed is taken as English.
+                var lang = App.Database.GetAppLangAsync().Result;
+                lang.AppLang = "xx";
+                App.Database.SaveAppLangAsync(lang).Wait();
+            }
+            using (var app = new AppHarness(home))
+            {
+                var list = app.WaitForPage<DevicesListPage>(8);
+                Assert.Equal("Available devices", app.Run(() => AppHarness.Find<Label>(list, "lblAvailableDevices").Text));
+                app.SelectMenu(1);
+                var page = app.WaitForPage<LangSettingsPage>();
+                var langs = app.Run(() => AppHarness.Find<ListView>(page, "listLangs").ItemsSource.Cast<LanguageModel>().ToList());
+                app.WaitFor(() => langs.Where(l => l.IsSelected).Select(l => l.LangCode).SequenceEqual(new[] { DTCOSmartLinkLib.Enums.LanguagesEnum.GB }), "English marked");
             }
         }
 

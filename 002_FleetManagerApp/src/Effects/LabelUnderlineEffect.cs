@@ -4,15 +4,15 @@ using System;
 namespace FleetManagerApp.Effects
 {
     /// <summary>
-    /// Resolves to the effect registered under "LabelUnderlineNamespace", which the platform
-    /// projects must use in their ResolutionGroupName and export.
+    /// Resolves to the effect that the platform projects export as "LabelUnderlineEffect" under
+    /// the ResolutionGroupName "LabelUnderlineNamespace".
     /// </summary>
     public class LabelUnderlineEffect : RoutingEffect
     {
         public const string EffectNamespace = "LabelUnderlineNamespace";
 
         public LabelUnderlineEffect()
-            : base(String.Format("{0}", EffectNamespace))
+            : base(String.Format("{0}.{1}", EffectNamespace, nameof(LabelUnderlineEffect)))
         {
         }
     }

@@ -59,7 +59,7 @@ namespace FleetManagerApp.Extensions
                 var attr = name.GetCustomAttribute(typeof(EnumDescriptionAttribute)) as EnumDescriptionAttribute;
                 CultureInfo culture = DependencyService.Get<ILocalize>().GetCurrentCultureInfo();
 
-                return attr == null ? result : AppResource.ResourceManager.GetString(attr.ResourceKey, culture);
+                return attr == null ? result : AppResource.ResourceManager.GetString(attr.ResourceKey, culture) ?? result;
             }
             catch (Exception ex)
             {

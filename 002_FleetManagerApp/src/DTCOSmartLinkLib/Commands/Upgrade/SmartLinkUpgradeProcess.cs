@@ -147,7 +147,8 @@ namespace FleetManagerApp.DTCOSmartLinkLib.Commands.Upgrade
 
         /// <summary>
         /// async void: callers cannot await this. IsInProcess stays true until the reset command
-        /// and a one-second delay finish.
+        /// and a one-second delay finish. Only a reset after the last block reports success; a
+        /// failed upgrade has reported its error already.
         /// </summary>
         public async void SmartLinkReset()
         {
@@ -158,7 +159,10 @@ namespace FleetManagerApp.DTCOSmartLinkLib.Commands.Upgrade
                 await BTManager.Instance.ExecuteReadCommand(cmd, null);
                 await Task.Delay(1000);
                 this.IsInProcess = false;
-                ResultCallback?.Invoke(this, new SmartLinkOperationResult().SetData("Smartlink was reset"));
+                if (this._current_chunk == this._chunks.Count)
+                {
+                    ResultCallback?.Invoke(this, new SmartLinkOperationResult().SetData("Smartlink was reset"));
+                }
             }
             catch (Exception e)
             {
