@@ -188,7 +188,23 @@ namespace FleetManagerApp.Tests
             {
                 StartTests.Accept(app);
                 Connect(app);
+                // Exit while a card slot read awaits its reply: the session is closed only after
+                // that reply, so the two replies are not read as one.
+                var held = new ManualResetEventSlim();
+                bool answered = false;
+                _adapter.Intercept = d =>
+                {
+                    if (d[0] == 0x22 && d[1] == 0xF9 && d[2] == 0x30 && !held.IsSet)
+                    {
+                        held.Set();
+                        Thread.Sleep(500);
+                        answered = true;
+                    }
+                    return null;
+                };
+                Assert.True(held.Wait(10000));
                 app.SelectMenu(4);
+                Assert.True(answered);
                 app.WaitForExit();
                 Assert.True(SentCloseSession());
             }

@@ -14,6 +14,8 @@ namespace FleetManagerApp.Tool
 
         private CancellationTokenSource _cancellation;
 
+        private Task _task;
+
         #endregion
 
         #region Methods
@@ -31,20 +33,24 @@ namespace FleetManagerApp.Tool
                 }
                 _cancellation = new CancellationTokenSource();
                 var token = _cancellation.Token;
-                Task.Run(() => Work(token));
+                _task = Task.Run(() => Work(token));
             }
         }
 
         /// <summary>
-        /// Ends the loop.
+        /// Ends the loop and waits for the work in hand, so the caller has the link to itself.
         /// </summary>
         public void Stop()
         {
+            Task task;
             lock (_lock)
             {
                 _cancellation?.Cancel();
                 _cancellation = null;
+                task = _task;
+                _task = null;
             }
+            task?.Wait();
         }
 
         /// <summary>
