@@ -253,7 +253,7 @@ namespace FleetManagerApp
             {
                 var cmd = new SmartLinkCmdCustomerLogo(_sessionToken);
                 cmd.SetWriteData(logoDataType);
-                QueueManager.Instance.Add(cmd, UploadOperationCallbak, false);
+                QueueManager.Instance.Add(cmd, UploadOperationCallback, false);
             }
             catch (Exception e)
             {
@@ -261,7 +261,7 @@ namespace FleetManagerApp
             }
         }
 
-        void UploadOperationCallbak(SmartLinkOperationResult operationResult)
+        void UploadOperationCallback(SmartLinkOperationResult operationResult)
         {
             if (operationResult.IsOk && !operationResult.IsNegativeResponse)
             {

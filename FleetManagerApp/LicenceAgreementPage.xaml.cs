@@ -14,7 +14,7 @@ namespace FleetManagerApp
 		/// Bound as the page's BindingContext; the checkbox images and the Accept button's
 		/// IsEnabled read their state from it.
 		/// </summary>
-		private LicenceAgreementViewModel _licArgViewModel;
+		private LicenceAgreementViewModel _licAgreementViewModel;
 		private const string LicenceAgreementLink = "https://www.fleet-vendor.example/licence/AppLicense.html";
 
         public LicenceAgreementPage()
@@ -25,16 +25,16 @@ namespace FleetManagerApp
 
 			btnAccept.Clicked += OnBtnAcceptClicked;
 
-			_licArgViewModel = new LicenceAgreementViewModel();
-			this.BindingContext = _licArgViewModel;
+			_licAgreementViewModel = new LicenceAgreementViewModel();
+			this.BindingContext = _licAgreementViewModel;
 
 			TapGestureRecognizer tapGestureRecognizer = new TapGestureRecognizer();
 			// Toggles the terms option; the browser opens only when the tap turns it on, so
 			// unticking never opens it.
 			tapGestureRecognizer.Tapped += (s, e) =>
             {
-                _licArgViewModel.TermsConditionsSelected = !_licArgViewModel.TermsConditionsSelected;
-                if (_licArgViewModel.TermsConditionsSelected)
+                _licAgreementViewModel.TermsConditionsSelected = !_licAgreementViewModel.TermsConditionsSelected;
+                if (_licAgreementViewModel.TermsConditionsSelected)
                 {
                     Device.OpenUri(new Uri(LicenceAgreementLink));
                 }
@@ -48,8 +48,8 @@ namespace FleetManagerApp
             tapGestureRecognizer = new TapGestureRecognizer();
             tapGestureRecognizer.Tapped += (s, e) =>
             {
-                _licArgViewModel.PrivacyPolicySelected = !_licArgViewModel.PrivacyPolicySelected;
-                if (_licArgViewModel.PrivacyPolicySelected)
+                _licAgreementViewModel.PrivacyPolicySelected = !_licAgreementViewModel.PrivacyPolicySelected;
+                if (_licAgreementViewModel.PrivacyPolicySelected)
                 {
                     // The privacy option opens the same licence link as the terms option.
                     Device.OpenUri(new Uri(LicenceAgreementLink));
@@ -73,11 +73,11 @@ namespace FleetManagerApp
 
 		private async void OnBtnAcceptClicked(object sender, EventArgs e)
 		{
-			LicenceAgreementEntity licAgreeementEntity = new LicenceAgreementEntity();
-            licAgreeementEntity.Accepted = true;
+			LicenceAgreementEntity licAgreementEntity = new LicenceAgreementEntity();
+            licAgreementEntity.Accepted = true;
 			// The consent is awaited before the menu replaces the page, so a failed save leaves
 			// the user here.
-			await App.Database.SaveLicenceArgeemnt(licAgreeementEntity);
+			await App.Database.SaveLicenceAgreement(licAgreementEntity);
 
             Application.Current.MainPage = new MenuPage();
         }

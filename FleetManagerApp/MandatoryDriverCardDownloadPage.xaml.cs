@@ -70,7 +70,7 @@ namespace FleetManagerApp
                 SmartLinkCmdNextMandatoryDriverCardDownloadPrewarningTime cmd = new SmartLinkCmdNextMandatoryDriverCardDownloadPrewarningTime((byte)AppDataStorage.Get("SessionToken"));
                 // Both reads are queued at construction; each result fills its own entry through
                 // its callback.
-                QueueManager.Instance.Add(cmd, ReadPrewarnigOperationCallback, true);
+                QueueManager.Instance.Add(cmd, ReadPrewarningOperationCallback, true);
 
                 SmartLinkCmdTimeBetweenTwoMandatoryDriverCardDownloads cmdTimeBetween = new SmartLinkCmdTimeBetweenTwoMandatoryDriverCardDownloads((byte)AppDataStorage.Get("SessionToken"));
                 QueueManager.Instance.Add(cmdTimeBetween, ReadTimeBetweenOperationCallback, true);
@@ -86,7 +86,7 @@ namespace FleetManagerApp
         /// <summary>
         /// Runs off the UI thread, so alerts and entry updates are marshalled to the main thread.
         /// </summary>
-        private void ReadPrewarnigOperationCallback(SmartLinkOperationResult operationResult)
+        private void ReadPrewarningOperationCallback(SmartLinkOperationResult operationResult)
         {
             if (!operationResult.IsOk || operationResult.IsNegativeResponse)
             {

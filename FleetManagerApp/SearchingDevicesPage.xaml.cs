@@ -39,7 +39,7 @@ namespace FleetManagerApp
             await Task.Delay(5000);
             // A missing record counts as not accepted, so a first start always shows the licence
             // page.
-            LicenceAgreementEntity result = await App.Database.GetLicenceArgeement();
+            LicenceAgreementEntity result = await App.Database.GetLicenceAgreement();
             if (result == null || !result.Accepted)
             {
                 App.Current.MainPage = new LicenceAgreementPage();

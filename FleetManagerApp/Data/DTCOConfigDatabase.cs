@@ -129,7 +129,7 @@ namespace FleetManagerApp.Data
             return database.ExecuteAsync("DELETE FROM ConnectedSmartlinkEntity");
         }
 
-        public async Task<int> SaveLicenceArgeemnt(LicenceAgreementEntity item)
+        public async Task<int> SaveLicenceAgreement(LicenceAgreementEntity item)
         {
             var ret = 0;
             if (item.Id != 0)
@@ -140,7 +140,7 @@ namespace FleetManagerApp.Data
             return ret;
         }
 
-        public async Task<LicenceAgreementEntity> GetLicenceArgeement()
+        public async Task<LicenceAgreementEntity> GetLicenceAgreement()
         {
             try
             {

@@ -67,11 +67,11 @@ namespace FleetManagerApp.Tests
                 app.Tap(AppHarness.Find<Image>(page, "imgPriPol1"));
                 Assert.True(app.Run(() => accept.IsEnabled));
                 Assert.Equal(2, app.Lines.Count(l => l == "OPEN https://www.fleet-vendor.example/licence/AppLicense.html"));
-                Assert.Null(App.Database.GetLicenceArgeement().Result);
+                Assert.Null(App.Database.GetLicenceAgreement().Result);
 
                 app.Run(() => accept.SendClicked());
                 app.WaitForPage<DevicesListPage>();
-                Assert.True(App.Database.GetLicenceArgeement().Result.Accepted);
+                Assert.True(App.Database.GetLicenceAgreement().Result.Accepted);
             }
         }
 
