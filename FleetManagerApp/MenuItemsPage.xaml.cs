@@ -171,7 +171,7 @@ namespace FleetManagerApp
         /// Runs either as the close-session write callback or directly with null. The result is not
         /// read, so cleanup and exit happen whatever the device answered.
         /// </summary>
-        private async void DisconnectCallback(SmartLinkOperationResult or)
+        private async void DisconnectCallback(SmartLinkOperationResult operationResult)
         {
             // Stored name, session token and PIN are cleared before disconnecting.
             AppDataStorage.Remove("SmartLink_Name");

@@ -30,11 +30,11 @@ namespace FleetManagerApp
 
             btnSave.Clicked += BtnSave_Clicked;
 
-            // All three entries share this handler despite its name; it works on whichever entry
+            // All three entries share this handler; it works on whichever entry
             // raised the event.
-            txtDriver.TextChanged += OnTxtDriverTextChanged;
-            txtCompany.TextChanged += OnTxtDriverTextChanged;
-            txtPeriodic.TextChanged += OnTxtDriverTextChanged;
+            txtDriver.TextChanged += OnTxtDaysTextChanged;
+            txtCompany.TextChanged += OnTxtDaysTextChanged;
+            txtPeriodic.TextChanged += OnTxtDaysTextChanged;
 
             swchDriver.Toggled += (sender, e) =>
             {
@@ -225,7 +225,7 @@ namespace FleetManagerApp
         #endregion
 
         #region XAMLEvents
-        private void OnTxtDriverTextChanged(object sender, TextChangedEventArgs e)
+        private void OnTxtDaysTextChanged(object sender, TextChangedEventArgs e)
         {
             var entry = sender as Entry;
             string val = entry.Text;

@@ -30,8 +30,8 @@ namespace FleetManagerApp.DTCOSmartLinkLib.Commands
 
         public override object ParseCommandResponse(SmartLinkOperationResult operationResult)
         {
-            CustomerLogoDataType result_1 = new CustomerLogoDataType();
-            CustomerLogoHeightDataType result_2 = new CustomerLogoHeightDataType();
+            CustomerLogoDataType logoResult = new CustomerLogoDataType();
+            CustomerLogoHeightDataType heightResult = new CustomerLogoHeightDataType();
 
             // The height is big-endian on the wire. It is reversed on little-endian hosts before
             // BitConverter reads it.
@@ -44,9 +44,9 @@ namespace FleetManagerApp.DTCOSmartLinkLib.Commands
                     height = height.Reverse().ToArray();
                 }
 
-                result_2.LogoHeight = BitConverter.ToInt16(height, 0);
+                heightResult.LogoHeight = BitConverter.ToInt16(height, 0);
 
-                return result_2;
+                return heightResult;
             }
             else if (operationResult.SmartLinkMessage.Data[3] == (byte)CustomerLogoBlockEnum.LogoData)
             {
@@ -72,10 +72,10 @@ namespace FleetManagerApp.DTCOSmartLinkLib.Commands
                         // zero, and all 48 bytes are still appended.
                         Array.Copy(bytes, i * 50 + 2, temp, 0, bytes.Length - i * 50 - 2);
                     }
-                    result_1.LogoBytes.AddRange(temp);
+                    logoResult.LogoBytes.AddRange(temp);
                 }
 
-                return result_1;
+                return logoResult;
             }
             // Any other selector value gives null.
             return null;

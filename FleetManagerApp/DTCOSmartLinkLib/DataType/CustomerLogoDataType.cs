@@ -70,11 +70,11 @@ namespace FleetManagerApp.DTCOSmartLinkLib.DataType
                     tempList.Add(0x00);
                 }
 
-                int temp2 = 0;
-                while(temp2 < bytesInOneBlock && index < LogoBytes.Count)
+                int bytesAdded = 0;
+                while(bytesAdded < bytesInOneBlock && index < LogoBytes.Count)
                 {
                     tempList.Add(LogoBytes[index]);
-                    temp2++;
+                    bytesAdded++;
                     index++;
                 }
                 // Pads every block to exactly 50 bytes: two id bytes plus a 48-byte row.

@@ -194,7 +194,7 @@ namespace FleetManagerApp.DTCOSmartLinkLib.Commands.Upgrade
                 {
                     newArray = new byte[leftover];
                     Array.Copy(this._firmwareImage, this._chunks.Count * 256, newArray, 0, leftover);
-                    leftover = leftover - leftover;
+                    leftover = 0;
                 }
                 this._chunks.Add(newArray);
             }
@@ -204,7 +204,7 @@ namespace FleetManagerApp.DTCOSmartLinkLib.Commands.Upgrade
         {
             int currentOffset = 0;
             // Read with BitConverter, so the match depends on the platform's byte order.
-            uint magciWord = 0xAA55FF77;
+            uint magicWord = 0xAA55FF77;
             try
             {
                 if (firmwareImage == null)
@@ -213,8 +213,8 @@ namespace FleetManagerApp.DTCOSmartLinkLib.Commands.Upgrade
                 byte[] magicWordArray = new byte[4];
                 Array.Copy(firmwareImage, currentOffset, magicWordArray, 0, 4);
                 currentOffset += 4;
-                uint magciWord2 = BitConverter.ToUInt32(magicWordArray, 0);
-                if (magciWord != magciWord2)
+                uint imageMagicWord = BitConverter.ToUInt32(magicWordArray, 0);
+                if (magicWord != imageMagicWord)
                 {
                     return false;
                 }
@@ -222,19 +222,18 @@ namespace FleetManagerApp.DTCOSmartLinkLib.Commands.Upgrade
                 byte[] filelen = new byte[4];
                 Array.Copy(firmwareImage, currentOffset, filelen, 0, 4);
                 currentOffset += 4;
-                uint filelen2 = BitConverter.ToUInt32(filelen, 0);
+                uint fileLength = BitConverter.ToUInt32(filelen, 0);
                 // The length field must equal the image size minus 24, which is the six 4-byte
                 // header fields, so the CRC field is always present.
-                if (filelen2 != firmwareImage.Length - 24)
+                if (fileLength != firmwareImage.Length - 24)
                 {
                     return false;
                 }
 
                 //version uint (4 Bytes)
-                byte[] dummy = new byte[4];
-                Array.Copy(firmwareImage, currentOffset, dummy, 0, 4);
+                byte[] version = new byte[4];
+                Array.Copy(firmwareImage, currentOffset, version, 0, 4);
                 currentOffset += 4;
-                uint Dummy = BitConverter.ToUInt32(dummy, 0);
                 //timestamp uint (4 Bytes)
                 byte[] timest = new byte[4];
                 Array.Copy(firmwareImage, currentOffset, timest, 0, 4);
