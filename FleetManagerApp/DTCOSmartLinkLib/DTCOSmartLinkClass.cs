@@ -115,7 +115,7 @@ namespace FleetManagerApp.DTCOSmartLinkLib
         // For creating string from the object
         public override string ToString()
         {
-            return string.Format($"Interface: {SmartLinkInterface}, SessionToken: {_sessionToken:X2}, DataLength: {DataLength}, Data: {StringData}, CheckSum: {CheckSum:D}");
+            return $"Interface: {SmartLinkInterface}, SessionToken: {_sessionToken:X2}, DataLength: {DataLength}, Data: {StringData}, CheckSum: {CheckSum:D}";
         }
 
         public JObject ToJSON()

@@ -139,7 +139,7 @@ namespace FleetManagerApp.DTCOSmartLinkLib.Commands
             List<byte> message = new List<byte>();
 
             message.Add((byte)SmartLinkInterface);
-            message.Add(Convert.ToByte(_sessionToken));
+            message.Add(_sessionToken);
             message.Add(RFU);
             byte[] data = GetDataWithPrefix(DTCO_WRITE_REQUEST_PREFIX);
             message.AddRange(GetTransformedLength(data));

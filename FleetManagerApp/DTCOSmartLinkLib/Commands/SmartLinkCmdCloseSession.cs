@@ -23,7 +23,7 @@ namespace FleetManagerApp.DTCOSmartLinkLib.Commands
         {
             var message = new List<byte>();
             message.Add((byte)SmartLinkInterface);
-            message.Add(Convert.ToByte(_sessionToken));
+            message.Add(_sessionToken);
             message.Add(RFU);
             message.AddRange(GetTransformedLength(_cmdWriteData));
             message.AddRange(_cmdWriteData);

@@ -24,7 +24,7 @@ namespace FleetManagerApp.DTCOSmartLinkLib.Commands
             List<byte> message = new List<byte>();
 
             message.Add((byte)SmartLinkInterface);
-            message.Add(Convert.ToByte(_sessionToken));
+            message.Add(_sessionToken);
             message.Add(RFU);
             // _pin must not be null, because its length is read here.
             message.AddRange(GetTransformedLength(_pin));

@@ -21,7 +21,7 @@ namespace FleetManagerApp.DTCOSmartLinkLib.Commands
         {
             var message = new List<byte>();
             message.Add((byte)SmartLinkInterface);
-            message.Add(Convert.ToByte(this._sessionToken));
+            message.Add(this._sessionToken);
             message.Add(this.RFU);
             message.AddRange(this.GetTransformedLength(_cmdID));
             message.AddRange(this._cmdID);
