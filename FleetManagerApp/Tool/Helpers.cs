@@ -61,14 +61,6 @@ namespace FleetManagerApp.Tool
         #region Bytes
 
         /// <summary>
-        /// Converts hex text to bytes, two digits a byte: "1234" gives {0x12, 0x34}.
-        /// </summary>
-        public static byte[] StringToByteArray(string hex)
-        {
-            return HexToByteArray(hex);
-        }
-
-        /// <summary>
         /// Converts hex text to bytes; an odd-length text is padded with a zero on the left, so
         /// "12c" gives {0x01, 0x2C}.
         /// </summary>

@@ -62,7 +62,7 @@ namespace FleetManagerApp.DTCOSmartLinkLib.Commands
             CmdRDBI = cmdID;
             // Only the identifier's hex text is converted to bytes. 0x1234 becomes "1234" and then
             // {0x12, 0x34}, while a value below 0x10 becomes one byte.
-            _cmdID = Helpers.StringToByteArray(((int)cmdID).ToString("X2"));
+            _cmdID = Helpers.HexToByteArray(((int)cmdID).ToString("X2"));
         }
         #endregion
 
