@@ -57,7 +57,7 @@ namespace FleetManagerApp
             {
                 // The session token is unboxed as a byte. A missing or differently typed value
                 // throws here and is only logged, so the pickers stay unselected.
-                SmartLinkCmdChgActByIgn cmd0 = new SmartLinkCmdChgActByIgn((byte)AppDataStorage.Get("SessionToken"));
+                SmartLinkCmdChgActByIgn cmd0 = new SmartLinkCmdChgActByIgn((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN));
                 QueueManager.Instance.Add(cmd0, ReadOperationCallback, true);
             }
             catch (Exception ex)
@@ -124,7 +124,7 @@ namespace FleetManagerApp
 
                 data.LastChangeTime = DateTime.Now.ToLocalTime();
 
-                SmartLinkCmdChgActByIgn cmd0 = new SmartLinkCmdChgActByIgn((byte)AppDataStorage.Get("SessionToken"));
+                SmartLinkCmdChgActByIgn cmd0 = new SmartLinkCmdChgActByIgn((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN));
                 // Attaching write data turns this command into a write. ReadData queues the same
                 // command type without it.
                 cmd0.SetWriteData(data);

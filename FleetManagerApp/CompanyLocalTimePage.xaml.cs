@@ -94,7 +94,7 @@ namespace FleetManagerApp
             {
                 // The stored token must be a boxed byte, otherwise the cast throws, the error is
                 // only logged and no read is queued.
-                SmartLinkCmdCompanyLocalTime smartLinkCmd = new SmartLinkCmdCompanyLocalTime((byte)AppDataStorage.Get("SessionToken"));
+                SmartLinkCmdCompanyLocalTime smartLinkCmd = new SmartLinkCmdCompanyLocalTime((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN));
 
                 QueueManager.Instance.Add(smartLinkCmd, ReadOperationCallback, true);
             }
@@ -139,7 +139,7 @@ namespace FleetManagerApp
         {
             try
             {
-                SmartLinkCmdCompanyLocalTime smartLinkCmd = new SmartLinkCmdCompanyLocalTime((byte)AppDataStorage.Get("SessionToken"));
+                SmartLinkCmdCompanyLocalTime smartLinkCmd = new SmartLinkCmdCompanyLocalTime((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN));
                 // Sends the offset as currently held; the page closes only after the device
                 // reports success.
                 smartLinkCmd.SetWriteData(_timeDataType);

@@ -1,4 +1,5 @@
 using FleetManagerApp.BTInterfaces;
+using FleetManagerApp.DTCOSmartLinkLib;
 using FleetManagerApp.Localization;
 using FleetManagerApp.Models;
 using FleetManagerApp.Tool;
@@ -29,7 +30,7 @@ namespace FleetManagerApp
         public ConfigurationParamsPage()
         {
             InitializeComponent();
-            Title = "QUARIREX | DTCO Configuration";
+            Title = SmartLinkConstants.COMMON_PAGE_TITLE;
             InitPageData();
         }
 
@@ -268,7 +269,7 @@ namespace FleetManagerApp
             // Both a stored session token and a live Bluetooth link are required before any
             // settings page can open; if either is missing, the alert is shown and nothing is
             // pushed, whatever section the tap came from.
-            if (!AppDataStorage.Exists("SessionToken") || !BTManager.Instance.IsConnected)
+            if (!AppDataStorage.Exists(SmartLinkConstants.SESSION_TOKEN) || !BTManager.Instance.IsConnected)
             {
                 await DisplayAlert("",AppResource.ConnectionNotEstablished, "Ok");
                 return;

@@ -52,7 +52,7 @@ namespace FleetManagerApp
             _log.Info("CONNECT TO SMARTLINK");
             try
             {
-                SmartLinkPIN pin = AppDataStorage.Get("SmartLink_PIN") as SmartLinkPIN;
+                SmartLinkPIN pin = AppDataStorage.Get(SmartLinkConstants.SMARTLINK_PIN) as SmartLinkPIN;
                 if (null != pin)
                 {
                     // A null result means the link is up; any non-null result carries the failure
@@ -92,8 +92,8 @@ namespace FleetManagerApp
                 // The token is kept in the field for the next command on this page and in
                 // AppDataStorage for later screens.
                 _sessionToken = operationResult.SmartLinkMessage.SessionToken;
-                AppDataStorage.Set("SessionToken", operationResult.SmartLinkMessage.SessionToken);
-                string slName = AppDataStorage.Get("SmartLink_Name").ToString();
+                AppDataStorage.Set(SmartLinkConstants.SESSION_TOKEN, operationResult.SmartLinkMessage.SessionToken);
+                string slName = AppDataStorage.Get(SmartLinkConstants.SMARTLINK_NAME).ToString();
 
                 // The callback may run off the UI thread, so label, image and button changes are
                 // marshalled to the main thread.

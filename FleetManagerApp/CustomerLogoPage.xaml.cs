@@ -28,7 +28,7 @@ namespace FleetManagerApp
             InitLocalization();
             _log = LoggerSingleton.LoggerInstance;
             // This unboxes to byte, so the cast throws unless the stored value is a boxed byte.
-            _sessionToken = (byte)AppDataStorage.Get("SessionToken");
+            _sessionToken = (byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN);
             _customerLogoBytes = new List<byte>();
             logoDataType = new CustomerLogoDataType();
             btnCancel.Clicked += async (sender, e) => {
@@ -181,7 +181,7 @@ namespace FleetManagerApp
             // This runs before conversion because ProcessingLogo appends to logoDataType.LogoBytes
             // rather than replacing them.
             logoDataType.Reset();
-            var path = AppDataStorage.Get("CutomerLogoKey");
+            var path = AppDataStorage.Get(SmartLinkConstants.IMAGE_PATH_KEY);
             if (path != null)
                 Task.Run(() =>
                 {
@@ -208,7 +208,7 @@ namespace FleetManagerApp
             _log.Info(string.Format("width: {0}; height: {1}", imgLogoModel.LogoWidth, imgLogoModel.LogoHeight));
             // Images over 384 x 344 pixels are rejected before anything is written to the device.
             // A null model gets the same message.
-            if (imgLogoModel.LogoWidth > 384 || imgLogoModel.LogoHeight > 344)
+            if (imgLogoModel.LogoWidth > SmartLinkConstants.CUSTOMER_LOGO_WIDTH || imgLogoModel.LogoHeight > SmartLinkConstants.CUSTOMER_LOGO_HEIGHT)
             {
                 Device.BeginInvokeOnMainThread(async () =>
                 {
@@ -298,7 +298,7 @@ namespace FleetManagerApp
 
         async void BtnPrint_Clicked(object sender, EventArgs e)
         {
-            var saveObj = AppDataStorage.Get("Curr_Tachograph_Card_is_workshop");
+            var saveObj = AppDataStorage.Get(SmartLinkConstants.IS_WORKSHOP_CARD);
             // Printing runs only when the stored flag is a boolean true. A missing or non-bool
             // value shows the hint instead.
             if (saveObj is bool && (bool)saveObj)

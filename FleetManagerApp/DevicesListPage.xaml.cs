@@ -67,7 +67,7 @@ namespace FleetManagerApp
 		{
 			WatchDogThread.Instance.Stop();
 			CmdQueueThread.Instance.Stop();
-			object token = AppDataStorage.Get("SessionToken");
+			object token = AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN);
 			if (token != null && BTManager.Instance.IsConnected)
 			{
 				SmartLinkCmdCloseSession cmdCloseSession = new SmartLinkCmdCloseSession((Byte)token);
@@ -117,14 +117,14 @@ namespace FleetManagerApp
 						{
 							_log.Info("DEVICE SELECTED");
 							BTManager.Instance.CreateSocket(_device);
-							SideMenuViewModel mm = AppDataStorage.Get("Side_Menu_Model") as SideMenuViewModel;
+							SideMenuViewModel mm = AppDataStorage.Get(SmartLinkConstants.SIDE_MENU_MODEL) as SideMenuViewModel;
 							if (mm != null)
 							{
 								mm.SmartLinkName = _device.Name;
 								mm.DateOfLastUse = DateTime.Now.ToString("dd.MM.yyyy HH:mm");
 							}
 							// save selected smarlink name
-							AppDataStorage.Set("SmartLink_Name", _device.Name);
+							AppDataStorage.Set(SmartLinkConstants.SMARTLINK_NAME, _device.Name);
 
 							// Get the Last connected Smartlink with this name
 							var lastConnectedSmartlink = await App.Database.GetLastConnectedSmartlink();
@@ -132,7 +132,7 @@ namespace FleetManagerApp
 							{
                                 // Set PIN
                                 SmartLinkPIN pin = new SmartLinkPIN(lastConnectedSmartlink.Pin);
-								AppDataStorage.Set("SmartLink_PIN", pin);
+								AppDataStorage.Set(SmartLinkConstants.SMARTLINK_PIN, pin);
 
 								// Go to search and connect loader
 								ConnectStatusPage conPage = new ConnectStatusPage();
@@ -162,7 +162,7 @@ namespace FleetManagerApp
 				try
 				{
 					// save PIN to storage
-					AppDataStorage.Set("SmartLink_PIN", e.Pin);
+					AppDataStorage.Set(SmartLinkConstants.SMARTLINK_PIN, e.Pin);
                     // connect
                     ConnectStatusPage conPage1 = new ConnectStatusPage();
                     conPage1.OnConnected += OnConnectedToSmartLink;
@@ -202,7 +202,7 @@ namespace FleetManagerApp
                 try
                 {
                     // save device in db only if connected to smartlink
-                    string pairedDeviceName = AppDataStorage.Get("SmartLink_Name").ToString();
+                    string pairedDeviceName = AppDataStorage.Get(SmartLinkConstants.SMARTLINK_NAME).ToString();
 
                     ConnectedSmartlinkEntity device = await App.Database.GetLastConnectedSmartlink();
                     if (device == null)
@@ -213,7 +213,7 @@ namespace FleetManagerApp
                     if (device.Name != pairedDeviceName)
                     {
                         device.Name = pairedDeviceName;
-                        SmartLinkPIN pin = AppDataStorage.Get("SmartLink_PIN") as SmartLinkPIN;
+                        SmartLinkPIN pin = AppDataStorage.Get(SmartLinkConstants.SMARTLINK_PIN) as SmartLinkPIN;
                         device.Pin = pin.StringValue;
 
                         await App.Database.SaveConnectedSmartlink(device);
@@ -250,7 +250,7 @@ namespace FleetManagerApp
 			{
 				WatchDogThread.Instance.Stop();
 				CmdQueueThread.Instance.Stop();
-				SmartLinkCmdCloseSession cmdCloseSession = new SmartLinkCmdCloseSession((Byte)AppDataStorage.Get("SessionToken"));
+				SmartLinkCmdCloseSession cmdCloseSession = new SmartLinkCmdCloseSession((Byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN));
 				await BTManager.Instance.ExecuteWriteCommand(cmdCloseSession, DisconnectOperationCallback);
 			}
 			catch (Exception ex)
@@ -277,9 +277,9 @@ namespace FleetManagerApp
 		}
 		void ClearStorage()
 		{
-			AppDataStorage.Remove("SmartLink_Name");
-			AppDataStorage.Remove("SessionToken");
-			AppDataStorage.Remove("SmartLink_PIN");
+			AppDataStorage.Remove(SmartLinkConstants.SMARTLINK_NAME);
+			AppDataStorage.Remove(SmartLinkConstants.SESSION_TOKEN);
+			AppDataStorage.Remove(SmartLinkConstants.SMARTLINK_PIN);
 			if (_device != null)
 			{
 				_device.IsConnected = false;
@@ -290,7 +290,7 @@ namespace FleetManagerApp
 		{
 			if (BTManager.Instance.IsConnected)
 			{
-				object connectedDeviceName = AppDataStorage.Get("SmartLink_Name");
+				object connectedDeviceName = AppDataStorage.Get(SmartLinkConstants.SMARTLINK_NAME);
 				if (connectedDeviceName != null)
 				{
 					_device = devices.FirstOrDefault(x => x.Name == connectedDeviceName.ToString());
@@ -307,7 +307,7 @@ namespace FleetManagerApp
             {
                 // Side menu
                 // Get VRN
-                byte sessionToken = (byte)AppDataStorage.Get("SessionToken");
+                byte sessionToken = (byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN);
                 SmartLinkCmdVehicleRegistrationNumber cmdVRN = new SmartLinkCmdVehicleRegistrationNumber(sessionToken);
                 QueueManager.Instance.Add(cmdVRN, (res) => { VRNCmdCallback(res); }, true);
 
@@ -335,7 +335,7 @@ namespace FleetManagerApp
         {
             if (operationResult.IsOk && !operationResult.IsNegativeResponse)
             {
-                SideMenuViewModel mm = AppDataStorage.Get("Side_Menu_Model") as SideMenuViewModel;
+                SideMenuViewModel mm = AppDataStorage.Get(SmartLinkConstants.SIDE_MENU_MODEL) as SideMenuViewModel;
                 object operationResultData = operationResult.Cmd.ParseCommandResponse(operationResult);
                 if (operationResultData is FirmwareVersionDataType)
                 {
@@ -381,7 +381,7 @@ namespace FleetManagerApp
         {
             if (operationResult.IsOk && !operationResult.IsNegativeResponse)
             {
-                SideMenuViewModel mm = AppDataStorage.Get("Side_Menu_Model") as SideMenuViewModel;
+                SideMenuViewModel mm = AppDataStorage.Get(SmartLinkConstants.SIDE_MENU_MODEL) as SideMenuViewModel;
                 string VRN = operationResult.Cmd.ParseCommandResponse(operationResult).ToString();
                 if (mm != null)
                 {
@@ -412,7 +412,7 @@ namespace FleetManagerApp
                     });
 
                     byte sessionToken = 0;
-                    object token = AppDataStorage.Get("SessionToken");
+                    object token = AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN);
                     if (token == null)
                     {
                         _upgradeProcess = new SmartLinkUpgradeProcess(0);

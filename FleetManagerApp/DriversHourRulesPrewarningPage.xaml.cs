@@ -1,5 +1,6 @@
 using System;
 using FleetManagerApp.BTInterfaces;
+using FleetManagerApp.DTCOSmartLinkLib;
 using FleetManagerApp.DTCOSmartLinkLib.Commands;
 using FleetManagerApp.Localization;
 using FleetManagerApp.Tool;
@@ -42,7 +43,7 @@ namespace FleetManagerApp
             {
                 // The stored token must be a boxed byte, or the unboxing cast throws. The read is
                 // then only logged and no alert is shown.
-                SmartLinkCmdDriversHoursRulesPreWarningTimeDelay cmd = new SmartLinkCmdDriversHoursRulesPreWarningTimeDelay((byte)AppDataStorage.Get("SessionToken"));
+                SmartLinkCmdDriversHoursRulesPreWarningTimeDelay cmd = new SmartLinkCmdDriversHoursRulesPreWarningTimeDelay((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN));
                 QueueManager.Instance.Add(cmd, ReadOperationCallback, true);
             }
             catch (Exception ex)
@@ -81,7 +82,7 @@ namespace FleetManagerApp
                     // Cannot overflow a byte here, since the value is at most 60.
                     byte valueToSet = Convert.ToByte(valueFromEntry);
                     // Unlike ReadData, this passes the new value as a one-byte payload.
-                    SmartLinkCmdDriversHoursRulesPreWarningTimeDelay cmd = new SmartLinkCmdDriversHoursRulesPreWarningTimeDelay((byte)AppDataStorage.Get("SessionToken"), new byte[] { valueToSet });
+                    SmartLinkCmdDriversHoursRulesPreWarningTimeDelay cmd = new SmartLinkCmdDriversHoursRulesPreWarningTimeDelay((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN), new byte[] { valueToSet });
                     QueueManager.Instance.Add(cmd, SaveOperationCallback, false);
                     return;
                 }

@@ -20,9 +20,9 @@ namespace FleetManagerApp
             InitLocalization();
 
             // The name label stays empty when no device name has been stored.
-            if (AppDataStorage.Exists("SmartLink_Name"))
+            if (AppDataStorage.Exists(SmartLinkConstants.SMARTLINK_NAME))
             {
-                this.lblSmartLinkName.Text = string.Format("({0})", AppDataStorage.Get("SmartLink_Name"));
+                this.lblSmartLinkName.Text = string.Format("({0})", AppDataStorage.Get(SmartLinkConstants.SMARTLINK_NAME));
             }
 
             txtPin.TextChanged += OnTxtPinTextChanged;

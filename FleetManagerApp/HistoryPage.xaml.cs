@@ -38,7 +38,7 @@ namespace FleetManagerApp
         {
             WatchDogThread.Instance.Stop();
             CmdQueueThread.Instance.Stop();
-            object obj = AppDataStorage.Get("SessionToken");
+            object obj = AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN);
             if (obj != null && BTManager.Instance.IsConnected)
             {
                 // The stored session token is unboxed as a byte, so it must have been stored as a

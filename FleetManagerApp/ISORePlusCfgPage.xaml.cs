@@ -42,7 +42,7 @@ namespace FleetManagerApp
             {
                 // The cast to byte throws when no SessionToken is stored or it is not a byte; the
                 // catch only logs, so the page then shows defaults.
-                SmartLinkCmdISOREplusCfg cmdRead = new SmartLinkCmdISOREplusCfg((byte)AppDataStorage.Get("SessionToken"));
+                SmartLinkCmdISOREplusCfg cmdRead = new SmartLinkCmdISOREplusCfg((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN));
                 QueueManager.Instance.Add(cmdRead, ReadOperationCallback, true);
             }
             catch (Exception e)
@@ -92,7 +92,7 @@ namespace FleetManagerApp
                 setData.IsCalculationEnabled = swchCalculation.IsToggled;
                 setData.ConsiderAvailability = swchAvailability.IsToggled;
 
-                SmartLinkCmdISOREplusCfg cmdWrite = new SmartLinkCmdISOREplusCfg((byte)AppDataStorage.Get("SessionToken"));
+                SmartLinkCmdISOREplusCfg cmdWrite = new SmartLinkCmdISOREplusCfg((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN));
                 cmdWrite.SetWriteData(setData);
 				// The write is queued with false where the read used true; the page stays open
 				// until the callback reports success.

@@ -107,7 +107,7 @@ namespace FleetManagerApp
         {
             WatchDogThread.Instance.Stop();
             CmdQueueThread.Instance.Stop();
-            var sessionID = AppDataStorage.Get("SessionToken");
+            var sessionID = AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN);
             if (sessionID != null && BTInterfaces.BTManager.Instance.IsConnected)
             {
                 // The stored session token is cast to a byte, so the close-session command carries

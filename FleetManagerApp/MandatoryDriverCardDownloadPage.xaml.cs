@@ -67,12 +67,12 @@ namespace FleetManagerApp
         {
             try
             {
-                SmartLinkCmdNextMandatoryDriverCardDownloadPrewarningTime cmd = new SmartLinkCmdNextMandatoryDriverCardDownloadPrewarningTime((byte)AppDataStorage.Get("SessionToken"));
+                SmartLinkCmdNextMandatoryDriverCardDownloadPrewarningTime cmd = new SmartLinkCmdNextMandatoryDriverCardDownloadPrewarningTime((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN));
                 // Both reads are queued at construction; each result fills its own entry through
                 // its callback.
                 QueueManager.Instance.Add(cmd, ReadPrewarningOperationCallback, true);
 
-                SmartLinkCmdTimeBetweenTwoMandatoryDriverCardDownloads cmdTimeBetween = new SmartLinkCmdTimeBetweenTwoMandatoryDriverCardDownloads((byte)AppDataStorage.Get("SessionToken"));
+                SmartLinkCmdTimeBetweenTwoMandatoryDriverCardDownloads cmdTimeBetween = new SmartLinkCmdTimeBetweenTwoMandatoryDriverCardDownloads((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN));
                 QueueManager.Instance.Add(cmdTimeBetween, ReadTimeBetweenOperationCallback, true);
 
             }
@@ -191,7 +191,7 @@ namespace FleetManagerApp
                 }
             }
 
-            var model = AppDataStorage.Get("Side_Menu_Model") as SideMenuViewModel;
+            var model = AppDataStorage.Get(SmartLinkConstants.SIDE_MENU_MODEL) as SideMenuViewModel;
             // Saving requires an inserted card; when no side menu model is stored, the check is
             // skipped and the save proceeds.
             if (model != null && !model.IsCardInserted)
@@ -211,12 +211,12 @@ namespace FleetManagerApp
                     {
                         // Write prewarningTime first
                         byte prewarningTimeValue = Convert.ToByte(prewarningTime);
-                        SmartLinkCmdNextMandatoryDriverCardDownloadPrewarningTime cmd1 = new SmartLinkCmdNextMandatoryDriverCardDownloadPrewarningTime((byte)AppDataStorage.Get("SessionToken"), new[] { prewarningTimeValue });
+                        SmartLinkCmdNextMandatoryDriverCardDownloadPrewarningTime cmd1 = new SmartLinkCmdNextMandatoryDriverCardDownloadPrewarningTime((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN), new[] { prewarningTimeValue });
                         QueueManager.Instance.Add(cmd1, SaveOperationCallback, false);
 
                         // Write TimeBetweenTwoMandatoryDriverCardDownloads secondly
                         byte valueTimeBetween = Convert.ToByte(timeBetween);
-                        SmartLinkCmdTimeBetweenTwoMandatoryDriverCardDownloads cmdTimeBetween = new SmartLinkCmdTimeBetweenTwoMandatoryDriverCardDownloads((byte)AppDataStorage.Get("SessionToken"), new[] { valueTimeBetween });
+                        SmartLinkCmdTimeBetweenTwoMandatoryDriverCardDownloads cmdTimeBetween = new SmartLinkCmdTimeBetweenTwoMandatoryDriverCardDownloads((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN), new[] { valueTimeBetween });
                         QueueManager.Instance.Add(cmdTimeBetween, SaveOperationCallback, false);
                     }
                     catch (Exception ex)

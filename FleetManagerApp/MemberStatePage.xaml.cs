@@ -103,10 +103,10 @@ namespace FleetManagerApp
             {
 				// Both reads go through the shared queue with the session token narrowed to a
 				// byte. Their replies arrive in OperationCallback.
-				var cmd = new SmartLinkCmdVehicleRegistrationNumber((byte)AppDataStorage.Get("SessionToken"));
+				var cmd = new SmartLinkCmdVehicleRegistrationNumber((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN));
 				QueueManager.Instance.Add(cmd, OperationCallback, true);
 
-                var cmd2 = new SmartLinkCmdRegisteringMemberState((byte)AppDataStorage.Get("SessionToken"));
+                var cmd2 = new SmartLinkCmdRegisteringMemberState((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN));
                 QueueManager.Instance.Add(cmd2, OperationCallback, true);
             }
             catch (Exception ex)
@@ -168,7 +168,7 @@ namespace FleetManagerApp
                     _newVRN = txtNumber.Text;
                     data.VRN = txtNumber.Text;
 
-                    var cmd = new SmartLinkCmdVehicleRegistrationNumber((byte)AppDataStorage.Get("SessionToken"));
+                    var cmd = new SmartLinkCmdVehicleRegistrationNumber((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN));
                     cmd.SetWriteData(data);
                     QueueManager.Instance.Add(cmd, SaveOperationCallback, false);
                 }
@@ -179,7 +179,7 @@ namespace FleetManagerApp
 
                     if (current != null)
                     {
-                        var cmd = new SmartLinkCmdRegisteringMemberState((byte)AppDataStorage.Get("SessionToken"), Tool.Helpers.GetMemberStateNationalAlpha(current.StateCode));
+                        var cmd = new SmartLinkCmdRegisteringMemberState((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN), Tool.Helpers.GetMemberStateNationalAlpha(current.StateCode));
                         QueueManager.Instance.Add(cmd, SaveOperationCallback, false);
                     }
                     else
@@ -203,7 +203,7 @@ namespace FleetManagerApp
                 // its edit's flag, so a refused one is sent again on the next save.
                 if (operationResult.Cmd.CmdRDBI == SmartLinkCmdRDBIDictionaryEnum.VehicleRegistrationNumber)
                 {
-                    (AppDataStorage.Get("Side_Menu_Model") as SideMenuViewModel).VRN = _newVRN;
+                    (AppDataStorage.Get(SmartLinkConstants.SIDE_MENU_MODEL) as SideMenuViewModel).VRN = _newVRN;
                     vrnChanged = false;
                 }
                 else

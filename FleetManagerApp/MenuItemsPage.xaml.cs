@@ -54,7 +54,7 @@ namespace FleetManagerApp
             };
             // Kept in storage under this key so other code can reach the same instance the page is
             // bound to.
-            AppDataStorage.Set("Side_Menu_Model", MenuModel);
+            AppDataStorage.Set(SmartLinkConstants.SIDE_MENU_MODEL, MenuModel);
 
             // The connection and card flags switch the XAML panels between the connected view and
             // the not-connected and no-card notices.
@@ -143,7 +143,7 @@ namespace FleetManagerApp
                         WatchDogThread.Instance.Stop();
                         CmdQueueThread.Instance.Stop();
 
-                        object token = AppDataStorage.Get("SessionToken");
+                        object token = AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN);
                         if ((token != null) && (BTManager.Instance.IsConnected))
                         {
                             // The token is unboxed with a byte cast, so it must have been stored
@@ -174,9 +174,9 @@ namespace FleetManagerApp
         private async void DisconnectCallback(SmartLinkOperationResult operationResult)
         {
             // Stored name, session token and PIN are cleared before disconnecting.
-            AppDataStorage.Remove("SmartLink_Name");
-            AppDataStorage.Remove("SessionToken");
-            AppDataStorage.Remove("SmartLink_PIN");
+            AppDataStorage.Remove(SmartLinkConstants.SMARTLINK_NAME);
+            AppDataStorage.Remove(SmartLinkConstants.SESSION_TOKEN);
+            AppDataStorage.Remove(SmartLinkConstants.SMARTLINK_PIN);
 
             //Disconnects from bluetooth
             BTManager.Instance.Disconnect();

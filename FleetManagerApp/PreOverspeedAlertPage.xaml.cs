@@ -52,7 +52,7 @@ namespace FleetManagerApp
         {
             try
             {
-                SmartLinkCmdPreOverspeedAlert cmd = new SmartLinkCmdPreOverspeedAlert((byte)AppDataStorage.Get("SessionToken"));
+                SmartLinkCmdPreOverspeedAlert cmd = new SmartLinkCmdPreOverspeedAlert((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN));
                 QueueManager.Instance.Add(cmd, ReadOperationCallback, true);
             }
             catch (Exception e)
@@ -107,7 +107,7 @@ namespace FleetManagerApp
                     {
                         dataType.Seconds = seconds;
 
-                        SmartLinkCmdPreOverspeedAlert cmd = new SmartLinkCmdPreOverspeedAlert((byte)AppDataStorage.Get("SessionToken"));
+                        SmartLinkCmdPreOverspeedAlert cmd = new SmartLinkCmdPreOverspeedAlert((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN));
                         cmd.SetWriteData(dataType);
                         // The read queues with true and the write with false; the meaning of that
                         // flag is defined by QueueManager.

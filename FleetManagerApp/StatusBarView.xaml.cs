@@ -1,6 +1,7 @@
 namespace FleetManagerApp
 {
     using FleetManagerApp.BTInterfaces;
+    using FleetManagerApp.DTCOSmartLinkLib;
     using FleetManagerApp.EventsArgs;
     using FleetManagerApp.Localization;
     using FleetManagerApp.Tool;
@@ -22,7 +23,7 @@ namespace FleetManagerApp
 
             // Shares one side-menu model with the other views; the cast yields null if nothing is
             // stored under this key.
-            this.menuModel = AppDataStorage.Get("Side_Menu_Model") as SideMenuViewModel;
+            this.menuModel = AppDataStorage.Get(SmartLinkConstants.SIDE_MENU_MODEL) as SideMenuViewModel;
 
             this.BindingContext = this.menuModel;
 

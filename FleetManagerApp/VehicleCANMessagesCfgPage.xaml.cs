@@ -64,7 +64,7 @@ namespace FleetManagerApp
 			{
 				// The session token is stored as an object and cast to byte. A missing or
 				// differently typed value throws here, and the catch logs it.
-				SmartLinkCmdVehicleCANmessagesCfg cmd = new SmartLinkCmdVehicleCANmessagesCfg((byte)AppDataStorage.Get ("SessionToken"));
+				SmartLinkCmdVehicleCANmessagesCfg cmd = new SmartLinkCmdVehicleCANmessagesCfg((byte)AppDataStorage.Get (SmartLinkConstants.SESSION_TOKEN));
 				QueueManager.Instance.Add(new CmdQueueItemModel() { Command = cmd, OperationCallback = ReadOperationCallback, Option = CmdOption.Read });
 			}
 			catch (Exception ex)
@@ -131,7 +131,7 @@ namespace FleetManagerApp
 				writeData.CAN7 = new VehicleCANMessage (_pgnList[ddlCAN7.SelectedIndex].PGNCode);
 				writeData.CAN8 = new VehicleCANMessage (_pgnList[ddlCAN8.SelectedIndex].PGNCode);
 
-				SmartLinkCmdVehicleCANmessagesCfg cmd = new SmartLinkCmdVehicleCANmessagesCfg((byte)AppDataStorage.Get ("SessionToken"));
+				SmartLinkCmdVehicleCANmessagesCfg cmd = new SmartLinkCmdVehicleCANmessagesCfg((byte)AppDataStorage.Get (SmartLinkConstants.SESSION_TOKEN));
 				cmd.SetWriteData (writeData);
 
 				QueueManager.Instance.Add(cmd, SaveOperationCallback, false);

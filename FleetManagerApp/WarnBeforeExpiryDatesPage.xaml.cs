@@ -73,7 +73,7 @@ namespace FleetManagerApp
         {
             try
             {
-                SmartLinkCmdWarnBeforeExpiryDates readCmd = new SmartLinkCmdWarnBeforeExpiryDates((byte)AppDataStorage.Get("SessionToken"));
+                SmartLinkCmdWarnBeforeExpiryDates readCmd = new SmartLinkCmdWarnBeforeExpiryDates((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN));
                 QueueManager.Instance.Add(readCmd, ReadOperationCallback, true);
             }
             catch (Exception ex)
@@ -168,7 +168,7 @@ namespace FleetManagerApp
 
             try
             {
-                SmartLinkCmdWarnBeforeExpiryDates writeCmd = new SmartLinkCmdWarnBeforeExpiryDates((byte)AppDataStorage.Get("SessionToken"));
+                SmartLinkCmdWarnBeforeExpiryDates writeCmd = new SmartLinkCmdWarnBeforeExpiryDates((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN));
                 writeCmd.SetWriteData(dataType);
                 QueueManager.Instance.Add(writeCmd, SaveOperationCallback, false);
             }
