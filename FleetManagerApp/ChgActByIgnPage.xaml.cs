@@ -57,8 +57,8 @@ namespace FleetManagerApp
             {
                 // The session token is unboxed as a byte. A missing or differently typed value
                 // throws here and is only logged, so the pickers stay unselected.
-                SmartLinkCmdChgActByIgn cmd0 = new SmartLinkCmdChgActByIgn((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN));
-                QueueManager.Instance.Add(cmd0, ReadOperationCallback, true);
+                SmartLinkCmdChgActByIgn cmd = new SmartLinkCmdChgActByIgn((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN));
+                QueueManager.Instance.Add(cmd, ReadOperationCallback, true);
             }
             catch (Exception ex)
             {
@@ -124,12 +124,12 @@ namespace FleetManagerApp
 
                 data.LastChangeTime = DateTime.Now.ToLocalTime();
 
-                SmartLinkCmdChgActByIgn cmd0 = new SmartLinkCmdChgActByIgn((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN));
+                SmartLinkCmdChgActByIgn cmd = new SmartLinkCmdChgActByIgn((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN));
                 // Attaching write data turns this command into a write. ReadData queues the same
                 // command type without it.
-                cmd0.SetWriteData(data);
+                cmd.SetWriteData(data);
 
-                QueueManager.Instance.Add(cmd0, SaveOperationCallback, false);
+                QueueManager.Instance.Add(cmd, SaveOperationCallback, false);
             }
             catch (Exception ex)
             {

@@ -164,11 +164,11 @@ namespace FleetManagerApp
 					// save PIN to storage
 					AppDataStorage.Set(SmartLinkConstants.SMARTLINK_PIN, e.Pin);
                     // connect
-                    ConnectStatusPage conPage1 = new ConnectStatusPage();
-                    conPage1.OnConnected += OnConnectedToSmartLink;
-                    conPage1.OnCancelClicked += OnCancelClicked;
+                    ConnectStatusPage conPage = new ConnectStatusPage();
+                    conPage.OnConnected += OnConnectedToSmartLink;
+                    conPage.OnCancelClicked += OnCancelClicked;
                     await this.Navigation.PopModalAsync();
-                    await this.Navigation.PushModalAsync(conPage1);
+                    await this.Navigation.PushModalAsync(conPage);
                 }
 				catch (Exception ex)
 				{

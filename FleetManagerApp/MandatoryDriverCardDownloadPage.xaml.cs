@@ -211,8 +211,8 @@ namespace FleetManagerApp
                     {
                         // Write prewarningTime first
                         byte prewarningTimeValue = Convert.ToByte(prewarningTime);
-                        SmartLinkCmdNextMandatoryDriverCardDownloadPrewarningTime cmd1 = new SmartLinkCmdNextMandatoryDriverCardDownloadPrewarningTime((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN), new[] { prewarningTimeValue });
-                        QueueManager.Instance.Add(cmd1, SaveOperationCallback, false);
+                        SmartLinkCmdNextMandatoryDriverCardDownloadPrewarningTime cmd = new SmartLinkCmdNextMandatoryDriverCardDownloadPrewarningTime((byte)AppDataStorage.Get(SmartLinkConstants.SESSION_TOKEN), new[] { prewarningTimeValue });
+                        QueueManager.Instance.Add(cmd, SaveOperationCallback, false);
 
                         // Write TimeBetweenTwoMandatoryDriverCardDownloads secondly
                         byte valueTimeBetween = Convert.ToByte(timeBetween);
