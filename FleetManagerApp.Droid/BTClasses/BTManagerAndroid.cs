@@ -125,9 +125,10 @@ namespace FleetManagerApp.Droid.BTClasses
             {
                 try
                 {
-                    // The old socket, connected or not, is closed before it is replaced, so it is
-                    // not left holding the channel.
-                    if (_btSocket != null)
+                    // An old socket that is not connected is closed before it is replaced, so it
+                    // does not leak. A connected one is left open: closing it would broadcast
+                    // ACL_DISCONNECTED for this device and tear down the new link.
+                    if (_btSocket != null && !_btSocket.IsConnected)
                     {
                         _btSocket.Close();
                     }

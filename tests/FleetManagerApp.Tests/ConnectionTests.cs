@@ -107,6 +107,8 @@ namespace FleetManagerApp.Tests
                 app.Run(() => AppHarness.Find<Button>(pinPage, "btnSubmitPin").SendClicked());
                 app.WaitForLine("ALERT: INVALID PIN / WRONG PIN");
                 app.WaitForPage<DevicesListPage>();
+                // The link that the wrong PIN left open does not tear down the retry.
+                Connect(app);
             }
             // A slow reply is awaited without keeping a processor busy.
             _adapter.Intercept = d =>
